@@ -1,0 +1,61 @@
+using UnityEngine;
+
+[System.Serializable]
+public class SceneGameOverComponents
+{
+}
+
+public class SceneGameOver : Scene 
+{
+	// [{ :public members
+	public	SceneGameOverComponents	_components;
+	// }]
+		
+	/*=====================================*/
+	// [{ initialization
+	public override void	Init( AppController _controller )
+	{		
+		base.Init(_controller);
+		
+		initVars();
+		
+		initComponents();
+		initScripts();
+	}
+	// }]
+	
+	// [{ private methods
+	// [{ initialization
+	private void	initVars()
+	{
+		SetReverseAnimation( false );
+	}
+	
+	private void	initComponents()
+	{
+	}
+	
+	private void	initScripts()
+	{
+	}
+	// }]
+	
+	public override void	ShowWithDealey	( float _fDelay )
+	{
+		base.ShowWithDealey( _fDelay );
+	}
+	
+	public 	override void		Show()
+	{
+		Activate();
+		base.Show();
+
+		ShowAllElements();
+	}
+	
+	public 	override void		Hide()
+	{
+		HideAllElements();
+		base.Hide();
+	}
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class ScriptAnimations : MonoBehaviour
+{
+	public ScriptAnimations ()
+	{
+	}
+
+	void Start ()
+	{
+	}
+
+	void Update ()
+	{
+	}
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class TweensAnimation : MonoBehaviour
+{
+	public TweensAnimation ()
+	{
+	}
+
+	void Start()
+	{
+	}
+
+	void Update ()
+	{
+	}
+}

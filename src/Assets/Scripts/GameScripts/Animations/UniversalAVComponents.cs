@@ -1,0 +1,14 @@
+using UnityEngine;
+
+[RequireComponent(typeof(Animation))]
+public class UniversalAVComponents : AudioVideoComponent
+{
+  public UniversalAVComponents()
+  {
+  }
+
+  public void Init()
+  {
+    InitComponents();
+  }
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class WindowLevelOptions : MonoBehaviour
+{
+	public WindowLevelOptions ()
+	{
+	}
+
+	void Start ()
+	{
+	}
+
+	void Update ()
+	{
+	}
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class WindowLevelSave : MonoBehaviour
+{
+	public WindowLevelSave ()
+	{
+	}
+
+	void Start ()
+	{
+	}
+
+	void Update ()
+	{
+	}
+}

@@ -4,7 +4,15 @@ public enum eAnimationName
 {
     Jump,
     Jetpack,
-    Slide
+    Slide,
+    idle,
+    run,
+    jump,
+    jetpack,
+    podlezenie,
+    potknutie,
+    odpadaja,
+    buchnutie
 }
 
 [System.Serializable]

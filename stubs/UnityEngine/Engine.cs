@@ -34,6 +34,7 @@ namespace UnityEngine
 			Time.reset();
 			Input.EndFrame();
 			Application.isQuitting = false;
+			Debug.Errors.Clear();
 		}
 
 		/// <summary>Loads the built scene: Awake, then OnEnable, on every component of the active objects in creation order.</summary>

@@ -1,0 +1,25 @@
+using UnityEngine;
+using Xunit;
+
+public class StartTests
+{
+	[Fact]
+	public void TheGameStartsOnTheMenuWithTheSavedCoins()
+	{
+		Player p = new Player(() => { Data.SaveCoins(120); Data.SaveDistane(35.5f); });
+		string _sScreen = p.Type("wait 3", "show");
+		Assert.Contains("scene: _eSceneMenu", _sScreen);
+		Assert.Contains("FntCoins: 120", _sScreen);
+		Assert.Contains("FntDistance: 35.5 M", _sScreen);
+		Assert.Contains("button: BtnPlay", _sScreen);
+		Assert.Empty(Debug.Errors);
+	}
+
+	[Fact]
+	public void EscapeOnTheMenuQuits()
+	{
+		Player p = new Player();
+		p.Type("wait 3", "key Escape");
+		Assert.True(Application.isQuitting);
+	}
+}

@@ -133,7 +133,7 @@ public class Host
 		Engine.Frame();
 	}
 
-	/// <summary>What the screen shows: the scene, then each shown text, button and skeleton, in the scene's order.</summary>
+	/// <summary>What the screen shows: the scene, then each shown text, sprite, button and skeleton, in the scene's order.</summary>
 	public void Show()
 	{
 		ScenesController _scrScenes = UnityEngine.Object.FindObjectOfType<ScenesController>();
@@ -149,13 +149,16 @@ public class Host
 		EasyFontTextMesh _text = _t.GetComponent<EasyFontTextMesh>();
 		if (_text != null)
 			_output.WriteLine(_t.name + ": " + _text.Text);
+		tk2dBaseSprite _sprite = _t.GetComponent<tk2dBaseSprite>();
+		if (_sprite != null && _sprite.spriteName.Length > 0)
+			_output.WriteLine(_t.name + ": sprite " + _sprite.spriteName + (_sprite.color.Equals(Color.white) ? string.Empty : ", " + _sprite.color));
 		if (_t.GetComponent<tk2dUIItem>() != null)
 			_output.WriteLine("button: " + _t.name);
 		SkeletonAnimation _spine = _t.GetComponent<SkeletonAnimation>();
 		if (_spine != null)
 		{
 			Spine.TrackEntry _entry = _spine.state.GetCurrent(0);
-			_output.WriteLine((_t.parent == null ? _t.name : _t.parent.name) + ": skin " + _spine.skeleton.skin
+			_output.WriteLine(_t.name + ": skin " + _spine.skeleton.skin
 				+ ", animation " + (_entry == null ? "none" : _entry.Animation.name));
 		}
 		foreach (Transform _child in _t)

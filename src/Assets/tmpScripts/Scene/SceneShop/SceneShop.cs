@@ -440,7 +440,7 @@ public class SceneShop : Scene
 			
 			_iCoinsTmp += _appController.GetConfigGame()._iJetpackCost[_iLevelJetpack];
 
-			Data.SaveCoins(_iCoins - _appController.GetConfigGame()._iJetpackCost[_iLevelJetpack]);
+			Data.SaveCoins(_iCoins - _iCoinsTmp);
 			_bPossibleToBuy = false;
 			Data.SaveJetpackLevel(_iLevelJetpack);
 
@@ -463,7 +463,7 @@ public class SceneShop : Scene
 
 			_iCoinsTmp += _appController.GetConfigGame()._iMultiplCost[_iLevelMultipl];
 
-			Data.SaveCoins(_iCoins - _appController.GetConfigGame()._iMultiplCost[_iLevelMultipl]);
+			Data.SaveCoins(_iCoins - _iCoinsTmp);
 			Data.SaveMultiplicatorLevel(_iLevelMultipl);
 			_bPossibleToBuy = false;
 
@@ -489,7 +489,7 @@ public class SceneShop : Scene
 			
 			_iCoinsTmp += _appController.GetConfigGame()._iMagnetCost[_iLevelMagnet];
 
-			Data.SaveCoins(_iCoins  - _appController.GetConfigGame()._iMagnetCost[_iLevelMagnet]);
+			Data.SaveCoins(_iCoins - _iCoinsTmp);
 			Data.SaveMagnetLevel(_iLevelMagnet);
 			_bPossibleToBuy = false;
 

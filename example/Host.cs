@@ -93,6 +93,16 @@ public class Host
 		return _go.activeInHierarchy && _v3Scale.x != 0f && _v3Scale.y != 0f;
 	}
 
+	/// <summary>Within the main camera's view.</summary>
+	static bool onScreen(Transform _t)
+	{
+		Camera _camera = Camera.main;
+		if (_camera == null)
+			return true;
+		Vector3 p = _camera.WorldToScreenPoint(_t.position);
+		return p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height;
+	}
+
 	static string path(Transform _t)
 	{
 		return _t.parent == null ? _t.name : path(_t.parent) + "/" + _t.name;
@@ -146,20 +156,22 @@ public class Host
 	{
 		if (!shown(_t.gameObject))
 			return;
-		EasyFontTextMesh _text = _t.GetComponent<EasyFontTextMesh>();
-		if (_text != null)
-			_output.WriteLine(_t.name + ": " + _text.Text);
-		tk2dBaseSprite _sprite = _t.GetComponent<tk2dBaseSprite>();
-		if (_sprite != null && _sprite.spriteName.Length > 0)
-			_output.WriteLine(_t.name + ": sprite " + _sprite.spriteName + (_sprite.color.Equals(Color.white) ? string.Empty : ", " + _sprite.color));
-		if (_t.GetComponent<tk2dUIItem>() != null)
-			_output.WriteLine("button: " + _t.name);
-		SkeletonAnimation _spine = _t.GetComponent<SkeletonAnimation>();
-		if (_spine != null)
+		if (onScreen(_t))
 		{
-			Spine.TrackEntry _entry = _spine.state.GetCurrent(0);
-			_output.WriteLine(_t.name + ": skin " + _spine.skeleton.skin
-				+ ", animation " + (_entry == null ? "none" : _entry.Animation.name));
+			EasyFontTextMesh _text = _t.GetComponent<EasyFontTextMesh>();
+			if (_text != null)
+				_output.WriteLine(_t.name + ": " + _text.Text);
+			tk2dBaseSprite _sprite = _t.GetComponent<tk2dBaseSprite>();
+			if (_sprite != null && _sprite.spriteName.Length > 0)
+				_output.WriteLine(_t.name + ": sprite " + _sprite.spriteName + (_sprite.color.Equals(Color.white) ? string.Empty : ", " + _sprite.color));
+			if (_t.GetComponent<tk2dUIItem>() != null)
+				_output.WriteLine("button: " + _t.name);
+			SkeletonAnimation _spine = _t.GetComponent<SkeletonAnimation>();
+			if (_spine != null)
+			{
+				Spine.TrackEntry _entry = _spine.state.GetCurrent(0);
+				_output.WriteLine(_t.name + ": skin " + _spine.skeleton.skin + ", animation " + (_entry == null ? "none" : _entry.Animation.name));
+			}
 		}
 		foreach (Transform _child in _t)
 			show(_child);

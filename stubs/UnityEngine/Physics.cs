@@ -152,8 +152,9 @@ namespace UnityEngine
 				}
 			foreach (var pair in now)
 				send(pair, touching.Contains(pair) ? "Stay2D" : "Enter2D");
+			// a pair parts when the boxes move apart; a box that is deactivated or disabled just leaves, as in Unity 5
 			foreach (var pair in touching.ToArray())
-				if (!now.Contains(pair) && pair.Item1 != null && pair.Item2 != null)
+				if (!now.Contains(pair) && enabled(pair.Item1) && enabled(pair.Item2))
 					send(pair, "Exit2D");
 			touching.Clear();
 			touching.UnionWith(now);

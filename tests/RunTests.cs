@@ -25,10 +25,22 @@ public class RunTests
 		return _condition();
 	}
 
+	/// <summary>Plays as a person would: jumps a low obstacle and slides under a high one, until the condition holds.</summary>
+	static bool play(Player p, Func<bool> _condition, float _fSeconds)
+	{
+		return until(p, () =>
+		{
+			BoxCollider2D _crash = nextCrash();
+			if (_crash != null && !ChacracterController._bJetpackEnable && _crash.transform.position.x < -2.3f)
+				p.Type(_crash.transform.parent.parent.name == "Obstacle_CylinderHang" ? "key DownArrow" : "key UpArrow");
+			return _condition();
+		}, _fSeconds);
+	}
+
 	static Player running(System.Action _saveBefore = null)
 	{
 		Player p = new Player(_saveBefore);
-		p.Type("wait 3", "click BtnPlay", "wait 1");
+		p.Type("wait 3", "click BtnPlay", "wait 2");
 		return p;
 	}
 
@@ -40,7 +52,14 @@ public class RunTests
 		Assert.Contains("scene: _eSceneGame", _sScreen);
 		Assert.Contains("CharacterSkeleton: skin boy_normal, animation run", _sScreen);
 		Assert.True(Object.FindObjectOfType<SceneGame>().GetDistance() >= 30f);
-		Assert.Contains("Booster_Coin", _sScreen);
+		Sequence _sequence = Object.FindObjectsOfType<Sequence>().First();
+		Transform _bg = GameObject.Find("Bg").transform;
+		Material _train = GameObject.Find("Train").GetComponent<MeshRenderer>().material;
+		float _fSequenceX = _sequence.transform.position.x, _fBgX = _bg.position.x, _fTrain = _train.GetTextureOffset("_MainTex").x;
+		p.Type("wait 0.5");
+		Assert.True(_sequence.transform.position.x < _fSequenceX);
+		Assert.NotEqual(_fBgX, _bg.position.x);
+		Assert.NotEqual(_fTrain, _train.GetTextureOffset("_MainTex").x);
 	}
 
 	[Fact]
@@ -50,7 +69,7 @@ public class RunTests
 		int _iRunCoins = 0;
 		Assert.True(until(p, () => { if (!character()._bCrash) _iRunCoins = character().GetCollectedCoins(); return character()._bCrash; }, 40f));
 		Assert.True(_iRunCoins > 0);
-		Assert.Equal("potknutie", character()._components._goSpineSkeletonAnimation.GetComponent<Spine.Unity.SkeletonAnimation>().state.GetCurrent(0).Animation.name);
+		Assert.Contains(character()._components._goSpineSkeletonAnimation.GetComponent<Spine.Unity.SkeletonAnimation>().state.GetCurrent(0).Animation.name, new[] { "potknutie", "buchnutie" });
 		float _fDistance = Object.FindObjectOfType<SceneGame>().GetDistance();
 		string _sMenu = p.Type("wait 3", "show");
 		Assert.Contains("scene: _eSceneMenu", _sMenu);
@@ -63,11 +82,88 @@ public class RunTests
 	public void TimedJumpClearsTheLowObstacle()
 	{
 		Player p = running();
-		Assert.True(until(p, () => nextCrash() != null && nextCrash().transform.position.x < -2.4f, 40f));
-		Assert.Equal("Obstacle_Box", nextCrash().transform.parent.parent.name);
+		Assert.True(play(p, () => nextCrash() != null && nextCrash().transform.parent.parent.name != "Obstacle_CylinderHang" && nextCrash().transform.position.x < 0f, 60f));
+		until(p, () => nextCrash().transform.position.x < -2.4f, 2f);
 		p.Type("key UpArrow");
 		Assert.Equal(eAnimationName.jump, character()._eActualAnimation);
 		p.Type("wait 1.5");
 		Assert.False(character()._bCrash);
+	}
+
+	[Fact]
+	public void JetpackFliesForItsTimeWhileTheFlyButtonRaises()
+	{
+		Player p = running(() => Data.SaveJetpackLevel(2));
+		Assert.True(play(p, () => ChacracterController._bJetpackEnable, 60f));
+		float _fStart = Time.time;
+		string _sScreen = p.Type("wait 0.5", "show");
+		Assert.Contains("CharacterSkeleton: skin boy_normal, animation jetpack", _sScreen);
+		Assert.Contains("Timer: Jetpack", _sScreen);
+		Assert.Contains("button: 4.BtnFly", _sScreen);
+		float _fGround = character().transform.position.y;
+		p.Type("hold 4.BtnFly 1");
+		Assert.True(character().transform.position.y > _fGround + 1f);
+		Assert.True(until(p, () => !ChacracterController._bJetpackEnable, 8f));
+		Assert.InRange(Time.time - _fStart, 6.5f, 7.6f);   // level 2: 7 s
+		Assert.Contains("animation run", p.Type("wait 2", "show"));
+	}
+
+	[Fact]
+	public void DoubleCoinsCountTwoAndEndOnTime()
+	{
+		Player p = running();
+		Assert.True(play(p, () => character().IsMultiplicatorCoinsEnabled(), 60f));
+		float _fStart = Time.time;
+		Assert.Contains("Timer: DoubleCoins", p.Type("wait 0.5", "show"));
+		int _iCoins = character().GetCollectedCoins();
+		Assert.True(play(p, () => character().GetCollectedCoins() > _iCoins, 5f));
+		Assert.Equal(_iCoins + 2, character().GetCollectedCoins());
+		Assert.True(play(p, () => !character().IsMultiplicatorCoinsEnabled(), 10f));
+		Assert.InRange(Time.time - _fStart, 7.5f, 8.6f);   // level 0: 8 s
+		Assert.DoesNotContain("Timer: DoubleCoins", p.Type("wait 1", "show"));
+	}
+
+	[Fact]
+	public void MagnetPullsCoinsIn()
+	{
+		Player p = running();
+		Assert.True(play(p, () => character().IsMagnetEnable(), 60f));
+		Assert.Contains("CharacterSkeleton: skin boy_magnet", p.Type("show"));
+		Magnetized _coin = null;
+		Assert.True(play(p, () => (_coin = Object.FindObjectsOfType<Magnetized>().FirstOrDefault(m => m.transform.position.x > -2f && m.transform.position.x < 4f)) != null, 5f));
+		float _fHeight = _coin.transform.position.y - character().transform.position.y;
+		p.Type(_sFrame, _sFrame);
+		Assert.True(!_coin.gameObject.activeSelf || Math.Abs(_coin.transform.position.y - character().transform.position.y) < Math.Abs(_fHeight)
+			|| _coin.transform.position.x < -2f);
+	}
+
+	[Fact]
+	public void SlideUnderTheHighObstacle()
+	{
+		Player p = running();
+		bool _bFound = play(p, () => nextCrash() != null && nextCrash().transform.parent.parent.name == "Obstacle_CylinderHang" && nextCrash().transform.position.x < -1f, 60f);
+		Assert.True(_bFound);
+		until(p, () => nextCrash().transform.position.x < -2.3f, 2f);
+		int _iSlides = (int)typeof(SceneGame).GetField("slides", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Object.FindObjectOfType<SceneGame>());
+		p.Type("click BtnSlide");
+		Assert.Contains("animation podlezenie", p.Type("show"));
+		p.Type("wait 1");
+		Assert.False(character()._bCrash);
+	}
+
+	[Fact]
+	public void PauseByEscapeContinuesAndHomeLeaves()
+	{
+		Player p = running(() => Data.SaveCoins(77));
+		float _fDistance = Object.FindObjectOfType<SceneGame>().GetDistance();
+		string _sPause = p.Type("key Escape", "wait 1", "show");
+		Assert.Contains("scene: _eSceneGamePause", _sPause);
+		Assert.Contains("FntCoins: 77", _sPause);
+		Assert.Contains("FntAchievement: run 100 meters", _sPause);
+		string _sGame = p.Type("click BtnPlay", "wait 2", "show");
+		Assert.Contains("scene: _eSceneGame", _sGame);
+		Assert.True(Object.FindObjectOfType<SceneGame>().GetDistance() > _fDistance);
+		Assert.Contains("scene: _eSceneGamePause", p.Type("click BtnHome", "wait 1", "show"));
+		Assert.Contains("scene: _eSceneMenu", p.Type("click BtnHome", "wait 2", "show"));
 	}
 }

@@ -96,6 +96,8 @@ public class ScenesController : MonoBehaviour
 	{
 		if(_eScene == eScenes._eSceneMenu)
 		{
+			if(_eActualScene == eScenes._eSceneGame || _eActualScene == eScenes._eSceneGamePause || _eActualScene == eScenes._eSceneLastChance)
+				_appController.GetMusicController().PlayMenu();
 			_scrSceneShop.Reload();
 			_scrSceneShop.ReloadCoins();
 			_scrSceneAchievements.Reload();
@@ -181,6 +183,7 @@ public class ScenesController : MonoBehaviour
 	{
 		float dt = _scrSceneActual.GetHideTime() + _scrSceneGame.GetShowTime();
 
+		_appController.GetMusicController().PlayGame();
 		SetActualScene(eScenes._eSceneGame, _scrSceneGame, _scrSceneActual);
 		StartCoroutine(StartGame(dt));
 	}

@@ -8,6 +8,8 @@ namespace UnityEngine
 	{
 		public float length;
 		public bool isLooping;
+		/// <summary>Where the clip leaves the object's scale, for a clip that animates it (a show or hide clip).</summary>
+		public Vector3? localScaleAtEnd;
 		public AnimationClip() { }
 		public AnimationClip(string name, float length) { this.name = name; this.length = length; }
 	}
@@ -42,27 +44,22 @@ namespace UnityEngine
 		{
 			_clips.RemoveAll(x => x.name == newName);
 			if (c.name != newName)
-				c = new AnimationClip(newName, c.length) { isLooping = c.isLooping };
+				c = new AnimationClip(newName, c.length) { isLooping = c.isLooping, localScaleAtEnd = c.localScaleAtEnd };
 			_clips.Add(c);
 		}
 		public AnimationClip GetClip(string n) { return _clips.Find(c => c.name == n); }
 		public int GetClipCount() { return _clips.Count; }
 
-		public bool Play()
+		public bool Play() { return play(clip); }
+		public bool Play(string n) { return play(GetClip(n)); }
+		bool play(AnimationClip c)
 		{
-			if (clip == null)
-				return false;
-			_playing = clip;
-			_playback.Start();
-			return true;
-		}
-		public bool Play(string n)
-		{
-			AnimationClip c = GetClip(n);
 			if (c == null)
 				return false;
 			_playing = c;
 			_playback.Start();
+			if (c.localScaleAtEnd.HasValue)
+				transform.localScale = c.localScaleAtEnd.Value;
 			return true;
 		}
 		public void Stop() { _playback.Stop(); }

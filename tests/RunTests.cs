@@ -166,4 +166,87 @@ public class RunTests
 		Assert.Contains("scene: _eSceneGamePause", p.Type("click BtnHome", "wait 1", "show"));
 		Assert.Contains("scene: _eSceneMenu", p.Type("click BtnHome", "wait 2", "show"));
 	}
+
+	static int crash(Player p)
+	{
+		int _iRunCoins = 0;
+		Assert.True(until(p, () => { if (!character()._bCrash) _iRunCoins = character().GetCollectedCoins(); return character()._bCrash; }, 60f));
+		return _iRunCoins;
+	}
+
+	[Fact]
+	public void LastChanceClockRunningOutEndsTheRunCountingItsCoinsOnce()
+	{
+		Player p = running(() => Data.SaveCoins(500));
+		int _iRunCoins = crash(p);
+		string _sScreen = p.Type("wait 1", "show");
+		Assert.Contains("scene: _eSceneLastChance", _sScreen);
+		Assert.Contains("FntTitle: Continue run?", _sScreen);
+		Assert.Contains("FntCoins: 500", _sScreen);
+		Assert.Contains("scene: _eSceneLastChance", p.Type("wait 8", "show"));
+		Assert.Contains("scene: _eSceneMenu", p.Type("wait 3", "show"));
+		Assert.Equal(500 + _iRunCoins, Data.LoadCoins());
+		Assert.True(Data.LoadDistance() > 0f);
+	}
+
+	[Fact]
+	public void LastChanceBoughtContinuesTheSameRun()
+	{
+		Player p = running(() => Data.SaveCoins(450));
+		int _iRunCoins = crash(p);
+		float _fDistance = Object.FindObjectOfType<SceneGame>().GetDistance();
+		p.Type("wait 1", "click BtnBuy", "wait 2");
+		Assert.Equal(250, Data.LoadCoins());
+		Assert.Contains("scene: _eSceneGame", p.Type("show"));
+		Assert.False(character()._bCrash);
+		Assert.Contains("animation run", p.Type("show"));
+		p.Type("wait 2");
+		Assert.True(Object.FindObjectOfType<SceneGame>().GetDistance() > _fDistance);
+		Assert.True(character().GetCollectedCoins() >= _iRunCoins);
+	}
+
+	[Fact]
+	public void BackOnLastChanceEndsTheRun()
+	{
+		Player p = running(() => Data.SaveCoins(300));
+		int _iRunCoins = crash(p);
+		Assert.Contains("scene: _eSceneMenu", p.Type("wait 1", "click BtnBack", "wait 2", "show"));
+		Assert.Equal(300 + _iRunCoins, Data.LoadCoins());
+	}
+
+	[Fact]
+	public void HomeButtonPausesTheRun()
+	{
+		Player p = running();
+		ChacracterController _scrCharacter = character();
+		Assert.Contains("scene: _eSceneGamePause", p.Type("click BtnHome", "wait 1", "show"));
+		Assert.False(_scrCharacter.gameObject.activeSelf);
+		Assert.Contains("scene: _eSceneGame", p.Type("key Escape", "wait 2", "show"));
+		Assert.True(_scrCharacter.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void GameMusicDuringTheRunMenuMusicAfter()
+	{
+		Player p = new Player(() => Data.SaveCoins(0));
+		AudioSource _music = Object.FindObjectOfType<MusicController>().GetComponent<AudioSource>();
+		Assert.Equal("music_menu", _music.clip.name);
+		p.Type("wait 3", "click BtnPlay", "wait 2");
+		Assert.Equal("music_game", _music.clip.name);
+		Assert.True(_music.isPlaying);
+		crash(p);
+		p.Type("wait 4");
+		Assert.Equal("music_menu", _music.clip.name);
+		Assert.True(_music.isPlaying);
+	}
+
+	[Fact]
+	public void LetterLightsTheNextLetterOfDash()
+	{
+		Player p = running(() => Data.SaveAchievementLevel(1));
+		Assert.True(play(p, () => Object.FindObjectsOfType<EasyFontTextMesh>().Any(t => t.name == "Letter" && t.Text == "D" && t.transform.position.x < 8f), 60f));
+		Assert.True(play(p, () => GameObject.Find("DashLetter1") != null, 5f));
+		Assert.Contains("DashLetter1: D", p.Type("show"));
+		Assert.Equal(1, Data.LoadLetter());
+	}
 }

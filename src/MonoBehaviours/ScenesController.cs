@@ -353,7 +353,6 @@ public class ScenesController : MonoBehaviour
 
 	public void GameOverForced()
 	{
-		_scrSceneGame.Save();
 		_appController.GetButtonController().ButtonBack();
 	}
 }

@@ -76,18 +76,25 @@ public class RunTests
 		Assert.Equal(20 + _iRunCoins, Data.LoadCoins());
 		Assert.Contains("FntCoins: " + (20 + _iRunCoins), _sMenu);
 		Assert.True(Data.LoadDistance() > 0 && Math.Abs(Data.LoadDistance() - _fDistance) < 0.1f);
+		Assert.Equal(_iRunCoins, Data.LoadAchievementProgress((int)AchievementType.gain_X_coins));
+		Assert.Equal(_fDistance >= 100f, Data.IsAchievementUnlock((int)AchievementType.run_X_meters));
 	}
 
 	[Fact]
 	public void TimedJumpClearsTheLowObstacle()
 	{
 		Player p = running();
+		p.Type("click BtnJump");
+		Assert.Equal(eAnimationName.jump, character()._eActualAnimation);
 		Assert.True(play(p, () => nextCrash() != null && nextCrash().transform.parent.parent.name != "Obstacle_CylinderHang" && nextCrash().transform.position.x < 0f, 60f));
 		until(p, () => nextCrash().transform.position.x < -2.4f, 2f);
 		p.Type("key UpArrow");
 		Assert.Equal(eAnimationName.jump, character()._eActualAnimation);
 		p.Type("wait 1.5");
 		Assert.False(character()._bCrash);
+		crash(p);
+		p.Type("wait 3");
+		Assert.True(Data.LoadAchievementProgress((int)AchievementType.jump_over_X_obstacles) >= 2);
 	}
 
 	[Fact]
@@ -154,12 +161,14 @@ public class RunTests
 	[Fact]
 	public void PauseByEscapeContinuesAndHomeLeaves()
 	{
-		Player p = running(() => Data.SaveCoins(77));
+		Player p = running(() => { Data.SaveCoins(77); Data.SaveAchievement((int)AchievementType.run_X_meters); });
 		float _fDistance = Object.FindObjectOfType<SceneGame>().GetDistance();
 		string _sPause = p.Type("key Escape", "wait 1", "show");
 		Assert.Contains("scene: _eSceneGamePause", _sPause);
 		Assert.Contains("FntCoins: 77", _sPause);
 		Assert.Contains("FntAchievement: run 100 meters", _sPause);
+		Assert.Contains("Achievement1: sprite img_table_special", _sPause);
+		Assert.Contains("Achievement2: sprite img_table_info", _sPause);
 		string _sGame = p.Type("click BtnPlay", "wait 2", "show");
 		Assert.Contains("scene: _eSceneGame", _sGame);
 		Assert.True(Object.FindObjectOfType<SceneGame>().GetDistance() > _fDistance);

@@ -35,7 +35,8 @@ public class GameEditor : MonoBehaviour {
     /// Инициализация переменных запуска
     /// </summary>
     void initVars() {
-        
+        _configApp = FindObjectOfType<ConfigManager>()._confApp;
+        _configGame = FindObjectOfType<ConfigManager>()._confGame;
     }
 
     /// <summary>

@@ -162,7 +162,7 @@ public class Host
 			if (_text != null)
 				_output.WriteLine(_t.name + ": " + _text.Text);
 			tk2dBaseSprite _sprite = _t.GetComponent<tk2dBaseSprite>();
-			if (_sprite != null && _sprite.spriteName.Length > 0)
+			if (_sprite != null && _sprite.spriteName.Length > 0 && _sprite.color.a > 0f)
 				_output.WriteLine(_t.name + ": sprite " + _sprite.spriteName + (_sprite.color.Equals(Color.white) ? string.Empty : ", " + _sprite.color));
 			if (_t.GetComponent<tk2dUIItem>() != null)
 				_output.WriteLine("button: " + _t.name);

@@ -58,7 +58,11 @@ public class MenuTests
 	public void UpgradeBoughtWithEnoughCoinsOnly()
 	{
 		Player p = new Player(() => { Data.SaveCoins(300); Data.SaveAchievementLevel(3); });
-		p.Type("wait 3", "click BtnShop", "wait 1", "click BtnUpgradeJetpack", "wait 1");
+		p.Type("wait 3", "click BtnShop", "wait 1");
+		ButtonFuncion _scrJetpack = GameObject.Find("BtnUpgradeJetpack").GetComponent<ButtonFuncion>();
+		Assert.Equal(QuickFix.instance.btnUpgradeAvailableSound, _scrJetpack._sounds._acPressed);
+		p.Type("click BtnUpgradeJetpack", "wait 1");
+		Assert.Equal(QuickFix.instance.btnUpgradeUnavailableSound, _scrJetpack._sounds._acPressed);
 		Assert.Equal(50, Data.LoadCoins());
 		Assert.Equal(1, Data.LoadJetpackLevel());
 		Assert.True(Data.IsAchievementUnlock((int)AchievementType.upgrade_your_Jetacks));

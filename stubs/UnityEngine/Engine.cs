@@ -349,7 +349,7 @@ namespace UnityEngine
 		{
 			for (Type t = type; t != null && t != typeof(Object) && t != typeof(object); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(fieldFlags))
-					if (!f.IsInitOnly && !f.IsNotSerialized && !f.IsLiteral
+					if (!f.IsInitOnly && !f.IsLiteral
 						&& (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && serializable(f.FieldType))
 						yield return f;
 		}

@@ -66,8 +66,7 @@ public class RunTests
 	public void UnjumpedLowObstacleEndsTheRunWithCoinsAndDistanceSaved()
 	{
 		Player p = running(() => Data.SaveCoins(20));
-		int _iRunCoins = 0;
-		Assert.True(until(p, () => { if (!character()._bCrash) _iRunCoins = character().GetCollectedCoins(); return character()._bCrash; }, 40f));
+		int _iRunCoins = crash(p);
 		Assert.True(_iRunCoins > 0);
 		Assert.Contains(character()._components._goSpineSkeletonAnimation.GetComponent<Spine.Unity.SkeletonAnimation>().state.GetCurrent(0).Animation.name, new[] { "potknutie", "buchnutie" });
 		float _fDistance = Object.FindObjectOfType<SceneGame>().GetDistance();
@@ -136,26 +135,29 @@ public class RunTests
 		Player p = running();
 		Assert.True(play(p, () => character().IsMagnetEnable(), 60f));
 		Assert.Contains("CharacterSkeleton: skin boy_magnet", p.Type("show"));
+		Func<Magnetized, float> _distance = m => Vector3.Distance(Vector3.Scale(m.transform.position, new Vector3(1, 1, 0)), Vector3.Scale(character().transform.position, new Vector3(1, 1, 0)));
 		Magnetized _coin = null;
-		Assert.True(play(p, () => (_coin = Object.FindObjectsOfType<Magnetized>().FirstOrDefault(m => m.transform.position.x > -2f && m.transform.position.x < 4f)) != null, 5f));
-		float _fHeight = _coin.transform.position.y - character().transform.position.y;
-		p.Type(_sFrame, _sFrame);
-		Assert.True(!_coin.gameObject.activeSelf || Math.Abs(_coin.transform.position.y - character().transform.position.y) < Math.Abs(_fHeight)
-			|| _coin.transform.position.x < -2f);
+		Assert.True(play(p, () => (_coin = Object.FindObjectsOfType<Magnetized>().FirstOrDefault(m => _distance(m) > 3f && _distance(m) < 8f)) != null, 10f));
+		float _fHeight = _coin.transform.position.y;
+		p.Type("wait 0.33");
+		// pulled down toward the character, or already taken: on its own it would keep its height and be a second away
+		Assert.True(!_coin.gameObject.activeSelf || _coin.transform.position.y < _fHeight - 0.05f);
 	}
 
 	[Fact]
 	public void SlideUnderTheHighObstacle()
 	{
-		Player p = running();
+		Player p = running(() => Data.SaveAchievementLevel(1));
 		bool _bFound = play(p, () => nextCrash() != null && nextCrash().transform.parent.parent.name == "Obstacle_CylinderHang" && nextCrash().transform.position.x < -1f, 60f);
 		Assert.True(_bFound);
 		until(p, () => nextCrash().transform.position.x < -2.3f, 2f);
-		int _iSlides = (int)typeof(SceneGame).GetField("slides", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Object.FindObjectOfType<SceneGame>());
 		p.Type("click BtnSlide");
 		Assert.Contains("animation podlezenie", p.Type("show"));
 		p.Type("wait 1");
 		Assert.False(character()._bCrash);
+		crash(p);
+		p.Type("wait 3");
+		Assert.True(Data.LoadAchievementProgress((int)AchievementType.slide_X_times) >= 1);
 	}
 
 	[Fact]

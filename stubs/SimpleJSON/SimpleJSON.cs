@@ -15,7 +15,6 @@ namespace SimpleJSON
 	{
 		readonly string _value;
 		public JSONData(string value) { _value = value; }
-		public override string Value { get { return _value; } }
 		public override string ToString() { return quote(_value); }
 
 		internal static string quote(string s)

@@ -32,7 +32,6 @@ namespace Spine
 		public bool Loop { get; internal set; }
 		public float Delay { get; internal set; }
 		public float TrackTime { get; internal set; }
-		public bool IsComplete { get { return !Loop && TrackTime >= Animation.duration; } }
 	}
 
 	public class AnimationState

@@ -302,7 +302,7 @@ namespace UnityEngine
 	{
 		const BindingFlags fieldFlags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
-		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation, Transform parent)
+		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
 		{
 			GameObject source = original is Component ? ((Component)original).gameObject : original as GameObject;
 			if (source == null)
@@ -313,8 +313,6 @@ namespace UnityEngine
 			foreach (var pair in map.ToArray())
 				if (pair.Key is Component && !(pair.Key is Transform))
 					copyFields(pair.Key, pair.Value, map, 0);
-			if (parent != null)
-				copy.transform.SetParent(parent, false);
 			copy.transform.position = position ?? source.transform.position;
 			copy.transform.rotation = rotation ?? source.transform.rotation;
 			copy.transform.localScale = source.transform.localScale;
@@ -328,7 +326,6 @@ namespace UnityEngine
 			GameObject copy = new GameObject(source.name);
 			copy.SetActive(source.activeSelf);
 			copy.tag = source.tag;
-			copy.layer = source.layer;
 			map[source] = copy;
 			map[source.transform] = copy.transform;
 			copy.transform.localPosition = source.transform.localPosition;

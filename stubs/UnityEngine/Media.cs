@@ -48,7 +48,6 @@ namespace UnityEngine
 			_clips.Add(c);
 		}
 		public AnimationClip GetClip(string n) { return _clips.Find(c => c.name == n); }
-		public int GetClipCount() { return _clips.Count; }
 
 		public bool Play() { return play(clip); }
 		public bool Play(string n) { return play(GetClip(n)); }
@@ -65,7 +64,6 @@ namespace UnityEngine
 		public void Stop() { _playback.Stop(); }
 		public void Rewind() { if (isPlaying) _playback.Start(); }
 		public bool isPlaying { get { return _playing != null && _playback.Playing(_playing.length, _playing.isLooping); } }
-		public bool IsPlaying(string n) { return isPlaying && _playing.name == n; }
 		/// <summary>The clip last played, playing or not.</summary>
 		public AnimationClip lastPlayed { get { return _playing; } }
 	}
@@ -76,9 +74,7 @@ namespace UnityEngine
 		AudioClip _playing;
 		public AudioClip clip;
 		public float volume = 1f;
-		public float pitch = 1f;
 		public bool loop;
-		public bool mute;
 		public bool playOnAwake = true;
 
 		public void Play()
@@ -88,9 +84,7 @@ namespace UnityEngine
 			_playing = clip;
 			_playback.Start();
 		}
-		public void PlayOneShot(AudioClip c) { }
 		public void Stop() { _playback.Stop(); }
-		public void Pause() { _playback.Stop(); }
 		public bool isPlaying { get { return _playing != null && _playback.Playing(_playing.length, loop); } }
 	}
 
@@ -98,7 +92,6 @@ namespace UnityEngine
 	{
 		public Color color = Color.white;
 		public Material() { }
-		public Material(Material source) { color = source.color; name = source.name; }
 		readonly Dictionary<string, Vector2> _offsets = new Dictionary<string, Vector2>();
 		public void SetTextureOffset(string propertyName, Vector2 offset) { _offsets[propertyName] = offset; }
 		public Vector2 GetTextureOffset(string propertyName) { Vector2 o; return _offsets.TryGetValue(propertyName, out o) ? o : Vector2.zero; }
@@ -108,9 +101,6 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public Material material = new Material();
-		public Material sharedMaterial;
-		public int sortingOrder;
-		public string sortingLayerName = "Default";
 		public Rendering.ShadowCastingMode shadowCastingMode;
 		public bool receiveShadows;
 	}
@@ -125,7 +115,6 @@ namespace UnityEngine
 		public bool useLightProbes;
 		readonly Dictionary<int, Vector3> _positions = new Dictionary<int, Vector3>();
 		public void SetPosition(int index, Vector3 position) { _positions[index] = position; }
-		public Vector3 GetPosition(int index) { Vector3 p; return _positions.TryGetValue(index, out p) ? p : Vector3.zero; }
 		public void SetVertexCount(int count) { positionCount = count; }
 		public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
 	}

@@ -29,17 +29,10 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public static implicit operator bool(Object o) { return !isNull(o); }
 
-		public static Object Instantiate(Object original) { return Cloner.Clone(original, null, null, null); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, position, rotation, null); }
-		public static Object Instantiate(Object original, Transform parent) { return Cloner.Clone(original, null, null, parent); }
-		public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original, null, null, null); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Cloner.Clone(original, position, rotation, null); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Cloner.Clone(original, null, null, parent); }
+		public static Object Instantiate(Object original) { return Cloner.Clone(original, null, null); }
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, position, rotation); }
 
 		public static void Destroy(Object obj) { if (!isNull(obj)) Engine.DestroyLater(obj); }
-		public static void Destroy(Object obj, float delay) { Destroy(obj); }
-		public static void DestroyImmediate(Object obj) { if (!isNull(obj)) Engine.DestroyNow(obj); }
-		public static void DontDestroyOnLoad(Object obj) { }
 
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
@@ -67,7 +60,6 @@ namespace UnityEngine
 		readonly Transform _transform;
 		bool _activeSelf = true;
 		public string tag = "Untagged";
-		public int layer;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
@@ -179,16 +171,8 @@ namespace UnityEngine
 		public GameObject gameObject { get { return _gameObject; } }
 		public Transform transform { get { return _gameObject.transform; } }
 		public override string name { get { return _gameObject.name; } set { _gameObject.name = value; } }
-		public string tag { get { return _gameObject.tag; } set { _gameObject.tag = value; } }
 
 		public T GetComponent<T>() { return _gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
-		public T[] GetComponents<T>() { return _gameObject.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() { return _gameObject.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>() { return _gameObject.GetComponentsInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { return _gameObject.GetComponentsInChildren<T>(includeInactive); }
-		public void SendMessage(string methodName) { _gameObject.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { _gameObject.SendMessage(methodName, value); }
 		public bool CompareTag(string t) { return _gameObject.CompareTag(t); }
 	}
 
@@ -207,7 +191,6 @@ namespace UnityEngine
 					Messages.Invoke(this, value ? "OnEnable" : "OnDisable", null);
 			}
 		}
-		public bool isActiveAndEnabled { get { return _enabled && gameObject.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -223,21 +206,8 @@ namespace UnityEngine
 			}
 			return Coroutines.Start(this, routine);
 		}
-		public Coroutine StartCoroutine(string methodName)
-		{
-			MethodInfo m = Messages.Find(GetType(), methodName, 0);
-			return m == null ? null : StartCoroutine((IEnumerator)m.Invoke(this, null));
-		}
 		public void StopCoroutine(IEnumerator routine) { Coroutines.Stop(this, routine); }
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.stopped = true; }
 		public void StopAllCoroutines() { Coroutines.StopAll(this); }
-		public void Invoke(string methodName, float time) { StartCoroutine(invokeLater(methodName, time)); }
-		IEnumerator invokeLater(string methodName, float time)
-		{
-			yield return new WaitForSeconds(time);
-			Messages.Invoke(this, methodName, null);
-		}
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -253,7 +223,6 @@ namespace UnityEngine
 			get { return _parent; }
 			set { SetParent(value, true); }
 		}
-		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
 			Vector3 pos = position;
@@ -277,14 +246,6 @@ namespace UnityEngine
 		public int childCount { get { return _children.Count; } }
 		public Transform GetChild(int index) { return _children[index]; }
 		public IEnumerator GetEnumerator() { return _children.ToArray().GetEnumerator(); }
-		public Transform Find(string n)
-		{
-			foreach (Transform c in _children)
-				if (c.name == n)
-					return c;
-			return null;
-		}
-		public Transform root { get { return _parent == null ? this : _parent.root; } }
 
 		public Vector3 lossyScale
 		{
@@ -307,16 +268,13 @@ namespace UnityEngine
 			}
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
 
 		public void Translate(Vector3 t) { position = position + t; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 		public void Rotate(Vector3 euler) { localRotation = localRotation * Quaternion.Euler(euler); }
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 	}
 
 	/// <summary>Calls the game's message methods (Awake, Update, OnTriggerEnter2D, a button's handler...) by name, private ones too.</summary>

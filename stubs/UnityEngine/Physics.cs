@@ -53,10 +53,8 @@ namespace UnityEngine
 		public float mass = 1f;
 		public bool isKinematic;
 		public bool simulated = true;
-		public float angularVelocity;
 		public RigidbodyConstraints2D constraints;
 
-		public void AddForce(Vector2 force) { AddForce(force, ForceMode2D.Force); }
 		public void AddForce(Vector2 force, ForceMode2D mode)
 		{
 			velocity += mode == ForceMode2D.Impulse ? force / mass : force / mass * Time.deltaTime;
@@ -68,8 +66,6 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public Collider2D collider { get; internal set; }
 		public Collider2D otherCollider { get; internal set; }
-		public Transform transform { get { return gameObject.transform; } }
-		public Rigidbody2D rigidbody { get { return collider.attachedRigidbody; } }
 	}
 
 	public static class Physics2D
@@ -192,13 +188,11 @@ namespace UnityEngine
 	{
 		public Vector3 velocity;
 		public float mass = 1f;
-		public bool useGravity = true;
 		public bool isKinematic;
 		public void AddForce(Vector3 force, ForceMode mode)
 		{
 			velocity += mode == ForceMode.Impulse || mode == ForceMode.VelocityChange ? force / mass : force / mass * Time.deltaTime;
 		}
-		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
 	}
 
 	public class Collision
@@ -272,7 +266,6 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 5f;
 		public static Camera main { get { return FindObjectsOfType<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera")); } }
 		public float aspect { get { return (float)Screen.width / Screen.height; } }

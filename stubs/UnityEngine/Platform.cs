@@ -15,13 +15,8 @@ namespace UnityEngine
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
 		public static int frameCount { get; private set; }
-		public static float timeScale = 1f;
-		public static float unscaledDeltaTime { get { return deltaTime; } }
-		public static float realtimeSinceStartup { get { return time; } }
-		public static float timeSinceLevelLoad { get { return time; } }
-		public static float fixedDeltaTime { get { return deltaTime; } }
-		internal static void advance(float step) { deltaTime = step * timeScale; time += deltaTime; frameCount++; }
-		internal static void reset() { time = 0f; deltaTime = 0f; frameCount = 0; timeScale = 1f; }
+		internal static void advance(float step) { deltaTime = step; time += deltaTime; frameCount++; }
+		internal static void reset() { time = 0f; deltaTime = 0f; frameCount = 0; }
 	}
 
 	public static class Debug
@@ -32,13 +27,8 @@ namespace UnityEngine
 		public static readonly List<string> Errors = new List<string>();
 
 		public static void Log(object message) { PlayerLog.WriteLine(message); }
-		public static void Log(object message, Object context) { Log(message); }
-		public static void LogWarning(object message) { PlayerLog.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Errors.Add("" + message); PlayerLog.WriteLine("Error: " + message); }
 		public static void LogException(Exception e) { Errors.Add(e.ToString()); PlayerLog.WriteLine(e); }
-		public static void DrawLine(Vector3 start, Vector3 end) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 	}
 
 	public enum RuntimePlatform
@@ -59,20 +49,15 @@ namespace UnityEngine
 	{
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 		public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
-		public static bool isEditor { get { return false; } }
-		public static bool isPlaying { get { return true; } }
-		public static int targetFrameRate = -1;
 		/// <summary>Set once Quit is called: the host ends the run.</summary>
 		public static bool isQuitting { get; internal set; }
 		public static void Quit() { isQuitting = true; }
-		public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
 	}
 
 	public static class Screen
 	{
 		public static int width = 1136;
 		public static int height = 640;
-		public static float dpi = 326f;
 	}
 
 	public enum KeyCode
@@ -86,9 +71,7 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
-		public Vector2 deltaPosition;
 		public TouchPhase phase;
 	}
 
@@ -125,9 +108,6 @@ namespace UnityEngine
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key) && !held.Contains(key); }
-		public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
-		public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
-		public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
 		static KeyCode button(string name)
 		{
 			if (string.Equals(name, "Fire1", StringComparison.Ordinal))
@@ -138,8 +118,6 @@ namespace UnityEngine
 		public static bool GetButtonDown(string name) { return GetKeyDown(button(name)); }
 		public static bool GetButtonUp(string name) { return GetKeyUp(button(name)); }
 		public static Touch[] touches { get { return new Touch[0]; } }
-		public static int touchCount { get { return 0; } }
-		public static Touch GetTouch(int index) { return touches[index]; }
 	}
 
 	/// <summary>Saved preferences, kept in a text file (one "type key value" line each) that a later run reads.</summary>
@@ -186,15 +164,9 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { set(key, value); }
 		public static void SetFloat(string key, float value) { set(key, value); }
 		public static void SetString(string key, string value) { set(key, value ?? string.Empty); }
-		public static int GetInt(string key) { return get(key, 0); }
 		public static int GetInt(string key, int defaultValue) { return get(key, defaultValue); }
-		public static float GetFloat(string key) { return get(key, 0f); }
 		public static float GetFloat(string key, float defaultValue) { return get(key, defaultValue); }
-		public static string GetString(string key) { return get(key, string.Empty); }
 		public static string GetString(string key, string defaultValue) { return get(key, defaultValue); }
-		public static bool HasKey(string key) { return all().ContainsKey(key); }
-		public static void DeleteKey(string key) { all().Remove(key); Save(); }
-		public static void DeleteAll() { all().Clear(); Save(); }
 
 		public static void Save()
 		{

@@ -29,7 +29,6 @@ public class tk2dBaseSprite : MonoBehaviour
 	public tk2dSpriteCollectionData Collection;
 	public string spriteName = string.Empty;
 	public Color color = Color.white;
-	public Vector3 scale = Vector3.one;
 
 	public void SetSprite(string name) { spriteName = name; }
 	public void SetSprite(int id)
@@ -63,7 +62,6 @@ public class tk2dCameraSettings
 public class tk2dCamera : MonoBehaviour
 {
 	public tk2dCameraSettings CameraSettings = new tk2dCameraSettings();
-	public int nativeResolutionWidth = 960;
 	public int nativeResolutionHeight = 640;
 }
 

@@ -27,6 +27,4 @@ public class tk2dUIItem : MonoBehaviour
 public class tk2dUIScrollableArea : MonoBehaviour
 {
 	public float ContentLength;
-	public float VisibleAreaLength = 10f;
-	public float Value;
 }

@@ -37,6 +37,14 @@ public class RunTests
 		}, _fSeconds);
 	}
 
+	/// <summary>Plays until the next obstacle is a high (pipe) or a low one, and it has come to x.</summary>
+	static void meet(Player p, bool _bHigh, float _fX)
+	{
+		Assert.True(play(p, () => nextCrash() != null && (nextCrash().transform.parent.parent.name == "Obstacle_CylinderHang") == _bHigh
+			&& nextCrash().transform.position.x < -1f, 60f));
+		until(p, () => nextCrash().transform.position.x < _fX, 2f);
+	}
+
 	static Player running(System.Action _saveBefore = null)
 	{
 		Player p = new Player(_saveBefore);
@@ -85,8 +93,7 @@ public class RunTests
 		Player p = running();
 		p.Type("click BtnJump");
 		Assert.Equal(eAnimationName.jump, character()._eActualAnimation);
-		Assert.True(play(p, () => nextCrash() != null && nextCrash().transform.parent.parent.name != "Obstacle_CylinderHang" && nextCrash().transform.position.x < 0f, 60f));
-		until(p, () => nextCrash().transform.position.x < -2.4f, 2f);
+		meet(p, false, -2.4f);
 		p.Type("key UpArrow");
 		Assert.Equal(eAnimationName.jump, character()._eActualAnimation);
 		p.Type("wait 1.5");
@@ -148,9 +155,7 @@ public class RunTests
 	public void SlideUnderTheHighObstacle()
 	{
 		Player p = running(() => Data.SaveAchievementLevel(1));
-		bool _bFound = play(p, () => nextCrash() != null && nextCrash().transform.parent.parent.name == "Obstacle_CylinderHang" && nextCrash().transform.position.x < -1f, 60f);
-		Assert.True(_bFound);
-		until(p, () => nextCrash().transform.position.x < -2.3f, 2f);
+		meet(p, true, -2.3f);
 		p.Type("click BtnSlide");
 		Assert.Contains("animation podlezenie", p.Type("show"));
 		p.Type("wait 1");

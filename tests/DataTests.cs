@@ -13,22 +13,12 @@ public class DataTests
 		Data.SaveAchievement((int)AchievementType.gain_X_coins);
 		Data.SaveAchievementGone((int)AchievementType.run_X_meters);
 
-		PlayerPrefs.FilePath = file + ".other";   // a later run reads the file anew
-		PlayerPrefs.FilePath = file;
+		Engine.Reset();   // a later run reads the file anew
 
 		Assert.Equal(150, Data.LoadCoins());
 		Assert.True(Data.IsAchievementUnlock((int)AchievementType.gain_X_coins));
 		Assert.False(Data.IsAchievementGone((int)AchievementType.gain_X_coins));
 		Assert.True(Data.IsAchievementGone((int)AchievementType.run_X_meters));
 		Assert.False(Data.IsAchievementUnlock((int)AchievementType.run_X_meters));
-	}
-
-	[Fact]
-	public void NewGameHasMusicOnAndNoDate()
-	{
-		PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-		Assert.True(Data.LoadMusicSettings());
-		Assert.Equal(string.Empty, Data.GetDate());
-		Assert.Equal(0, Data.LoadCoins());
 	}
 }

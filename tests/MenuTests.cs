@@ -55,31 +55,24 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void UpgradeBoughtWithEnoughCoinsOnly()
+	public void UpgradeBoughtWithEnoughCoinsOnlyAndTheLastLevelHidesTheButton()
 	{
-		Player p = new Player(() => { Data.SaveCoins(300); Data.SaveAchievementLevel(3); });
-		p.Type("wait 3", "click BtnShop", "wait 1");
+		Player p = new Player(() => { Data.SaveCoins(8250); Data.SaveAchievementLevel(3); Data.SaveMagnetLevel(7); });
+		Assert.Contains("button: BtnUpgradeMagnet", p.Type("wait 3", "click BtnShop", "wait 1", "show"));
+		p.Type("click BtnUpgradeMagnet", "wait 1");
+		Assert.Equal(8, Data.LoadMagnetLevel());
+		Assert.Equal(250, Data.LoadCoins());
 		ButtonFuncion _scrJetpack = GameObject.Find("BtnUpgradeJetpack").GetComponent<ButtonFuncion>();
 		Assert.Equal(QuickFix.instance.btnUpgradeAvailableSound, _scrJetpack._sounds._acPressed);
 		p.Type("click BtnUpgradeJetpack", "wait 1");
 		Assert.Equal(QuickFix.instance.btnUpgradeUnavailableSound, _scrJetpack._sounds._acPressed);
-		Assert.Equal(50, Data.LoadCoins());
+		Assert.Equal(0, Data.LoadCoins());
 		Assert.Equal(1, Data.LoadJetpackLevel());
 		Assert.True(Data.IsAchievementUnlock((int)AchievementType.upgrade_your_Jetacks));
-		string _sShop = p.Type("click BtnUpgradeMagnet", "wait 1", "show");
-		Assert.Equal(0, Data.LoadMagnetLevel());
-		Assert.Contains("FntCoins: 50", _sShop);
+		string _sShop = p.Type("click BtnUpgradeDoubleCoins", "wait 1", "show");
+		Assert.Equal(0, Data.LoadMultiplicatorLevel());
+		Assert.Contains("FntCoins: 0", _sShop);
 		Assert.Contains("FntCost: 500", _sShop);
-	}
-
-	[Fact]
-	public void LastUpgradeLevelHidesTheButton()
-	{
-		Player p = new Player(() => { Data.SaveCoins(8000); Data.SaveMagnetLevel(7); });
-		Assert.Contains("button: BtnUpgradeMagnet", p.Type("wait 3", "click BtnShop", "wait 1", "show"));
-		string _sShop = p.Type("click BtnUpgradeMagnet", "wait 1", "show");
-		Assert.Equal(8, Data.LoadMagnetLevel());
-		Assert.Equal(0, Data.LoadCoins());
 		Assert.DoesNotContain("button: BtnUpgradeMagnet", _sShop);
 	}
 

@@ -34,6 +34,6 @@ public class Player
 	public Player Restart()
 	{
 		string _sFile = PlayerPrefs.FilePath;
-		return new Player(() => { PlayerPrefs.FilePath = _sFile + ".new"; PlayerPrefs.FilePath = _sFile; });
+		return new Player(() => PlayerPrefs.FilePath = _sFile);
 	}
 }

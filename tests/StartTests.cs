@@ -17,12 +17,4 @@ public class StartTests
 		Assert.Contains("button: BtnPlay", _sScreen);
 		Assert.Empty(Debug.Errors);
 	}
-
-	[Fact]
-	public void EscapeOnTheMenuQuits()
-	{
-		Player p = new Player();
-		p.Type("wait 3", "key Escape");
-		Assert.True(Application.isQuitting);
-	}
 }

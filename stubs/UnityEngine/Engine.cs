@@ -23,7 +23,7 @@ namespace UnityEngine
 		internal static void Register(GameObject go) { objects.Add(go); }
 		internal static IEnumerable<GameObject> Objects() { return objects.ToArray(); }
 
-		/// <summary>Forgets the scene, the time and the input, as a new start of the player.</summary>
+		/// <summary>Forgets the scene, the time, the input and the preferences read, as a new start of the player.</summary>
 		public static void Reset()
 		{
 			objects.Clear();
@@ -35,6 +35,7 @@ namespace UnityEngine
 			Input.EndFrame();
 			Application.isQuitting = false;
 			Debug.Errors.Clear();
+			PlayerPrefs.Forget();
 		}
 
 		/// <summary>Loads the built scene: Awake, then OnEnable, on every component of the active objects in creation order.</summary>

@@ -130,6 +130,9 @@ namespace UnityEngine
 		static Dictionary<string, object> prefs;
 		static string loadedFrom;
 
+		/// <summary>A new start of the player reads the file anew.</summary>
+		internal static void Forget() { prefs = null; }
+
 		static Dictionary<string, object> all()
 		{
 			if (prefs != null && loadedFrom == FilePath)

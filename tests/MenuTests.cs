@@ -34,11 +34,13 @@ public class MenuTests
 	public void InfoShowsTheInstructionsAndGoesBack()
 	{
 		Player p = new Player();
-		string _sInfo = p.Type("wait 3", "click BtnInfo", "wait 1", "show");
+		string _sInfo = p.Type("wait 3", "click BtnInfo", "wait 0.5", "click BtnBack", "wait 1", "show");   // a back during the change is ignored
 		Assert.Contains("scene: _eSceneInfo", _sInfo);
 		Assert.Contains("FntTitle: Instructions", _sInfo);
 		Assert.Contains("FntInstructions: Jump over low obstacles", _sInfo);
-		Assert.Contains("scene: _eSceneMenu", p.Type("click BtnBack", "wait 1", "show"));
+		string _sMenu = p.Type("click BtnBack", "wait 2", "show");
+		Assert.Contains("scene: _eSceneMenu", _sMenu);
+		Assert.Contains("button: BtnPlay", _sMenu);
 	}
 
 	[Fact]

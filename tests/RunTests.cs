@@ -170,7 +170,7 @@ public class RunTests
 	{
 		Player p = running(() => { Data.SaveCoins(77); Data.SaveAchievement((int)AchievementType.run_X_meters); });
 		float _fDistance = Object.FindObjectOfType<SceneGame>().GetDistance();
-		string _sPause = p.Type("key Escape", "wait 1", "show");
+		string _sPause = p.Type("key Escape", "wait 2", "show");
 		Assert.Contains("scene: _eSceneGamePause", _sPause);
 		Assert.Contains("FntCoins: 77", _sPause);
 		Assert.Contains("FntAchievement: run 100 meters", _sPause);

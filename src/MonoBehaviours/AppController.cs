@@ -100,8 +100,10 @@ public class AppController : MonoBehaviour
 	public IEnumerator PauseInput(float _fDelay)
 	{
 		_bEnableInput = !_bEnableInput;
+		_scrControllerButtons.SetEnableInput(!_bEnableInput);
 		yield return new WaitForSeconds(_fDelay);
 		_bEnableInput = !_bEnableInput;
+		_scrControllerButtons.SetEnableInput(!_bEnableInput);
 	}
 
 	public bool IsEnableMusic()

@@ -169,8 +169,9 @@ public class ButtonsController : MonoBehaviour
 				break;
 
 			case((int)ECharacter.HERO_SKELETON_INDEX):
-				if(_appController.GetSceneController().SelectSkeleton())
-					Data.SaveCharacterSelected(button.GetCharacterType());
+				if(!_appController.GetSceneController().SelectSkeleton())
+					return;
+				Data.SaveCharacterSelected(button.GetCharacterType());
 
 				if(!button.BuyOrSelect(button.GetCharacterType()))
 					return;

@@ -176,8 +176,9 @@ public class RunTests
 		Assert.Contains("FntAchievement: run 100 meters", _sPause);
 		Assert.Contains("Achievement1: sprite img_table_special", _sPause);
 		Assert.Contains("Achievement2: sprite img_table_info", _sPause);
-		string _sGame = p.Type("click BtnPlay", "wait 2", "show");
+		string _sGame = p.Type("click BtnMusic", "click BtnMusic", "click BtnPlay", "wait 2", "show");
 		Assert.Contains("scene: _eSceneGame", _sGame);
+		Assert.Equal("music_game", Object.FindObjectOfType<MusicController>().GetComponent<AudioSource>().clip.name);   // music switched on in the pause
 		Assert.True(Object.FindObjectOfType<SceneGame>().GetDistance() > _fDistance);
 		Assert.Contains("scene: _eSceneGamePause", p.Type("click BtnHome", "wait 1", "show"));
 		Assert.Contains("scene: _eSceneMenu", p.Type("click BtnHome", "wait 2", "show"));

@@ -148,7 +148,7 @@ public class MusicController : MonoBehaviour
 	void turnOnMusic()
 	{
 		_bEnableMusic = !_bEnableMusic;
-		if(_appController.GetSceneController().IsGameScene()){
+		if(_appController.GetSceneController().IsGameScene() || _appController.GetSceneController().GetActualScene() == eScenes._eSceneGamePause){
 			playMusicGame();
 		}else{
 			playMusicMenu();

@@ -48,12 +48,15 @@ public class MenuTests
 	{
 		Player p = new Player();
 		p.Type("wait 3", "click BtnShop", "wait 1");
-		string _sSkins = p.Type("click BtnSkins", "show");
+		string _sSkins = p.Type("click BtnSkins", "wait 1", "show");
 		Assert.Contains("BtnSkins: sprite img_table_special_transparent", _sSkins);
 		Assert.Contains("BtnUpgrades: sprite img_table_info_transparent", _sSkins);
-		Assert.Equal("showSkins", GameObject.Find("Offer").GetComponent<Animation>().lastPlayed.name);
-		p.Type("click BtnUpgrades");
-		Assert.Equal("showUpgrades", GameObject.Find("Offer").GetComponent<Animation>().lastPlayed.name);
+		foreach (string _sButton in new[] { "BtnBoy", "BtnPanda", "BtnSkeleton" })
+			Assert.Contains("button: " + _sButton, _sSkins);
+		Assert.DoesNotContain("button: BtnUpgradeJetpack", _sSkins);
+		string _sUpgrades = p.Type("click BtnUpgrades", "wait 1", "show");
+		Assert.Contains("button: BtnUpgradeJetpack", _sUpgrades);
+		Assert.DoesNotContain("button: BtnPanda", _sUpgrades);
 	}
 
 	[Fact]

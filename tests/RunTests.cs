@@ -85,6 +85,11 @@ public class RunTests
 		Assert.True(Data.LoadDistance() > 0 && Math.Abs(Data.LoadDistance() - _fDistance) < 0.1f);
 		Assert.Equal(_iRunCoins, Data.LoadAchievementProgress((int)AchievementType.gain_X_coins));
 		Assert.Equal(_fDistance >= 100f, Data.IsAchievementUnlock((int)AchievementType.run_X_meters));
+		string _sNext = p.Type("click BtnPlay", "wait 4", "show");   // the next run has its buttons again
+		foreach (string _sButton in new[] { "BtnHome", "BtnJump", "BtnSlide" })
+			Assert.Contains("button: " + _sButton, _sNext);
+		p.Type("click BtnJump");
+		Assert.Equal(eAnimationName.jump, character()._eActualAnimation);
 	}
 
 	[Fact]
@@ -214,9 +219,11 @@ public class RunTests
 		float _fDistance = Object.FindObjectOfType<SceneGame>().GetDistance();
 		p.Type("wait 1", "click BtnBuy", "wait 2");
 		Assert.Equal(250, Data.LoadCoins());
-		Assert.Contains("scene: _eSceneGame", p.Type("show"));
+		string _sGame = p.Type("show");
+		Assert.Contains("scene: _eSceneGame", _sGame);
+		Assert.Contains("button: BtnHome", _sGame);
 		Assert.False(character()._bCrash);
-		Assert.Contains("animation run", p.Type("show"));
+		Assert.Contains("animation run", _sGame);
 		p.Type("wait 2");
 		Assert.True(Object.FindObjectOfType<SceneGame>().GetDistance() > _fDistance);
 		Assert.True(character().GetCollectedCoins() >= _iRunCoins);

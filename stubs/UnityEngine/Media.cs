@@ -10,6 +10,10 @@ namespace UnityEngine
 		public bool isLooping;
 		/// <summary>Where the clip leaves the object's scale, for a clip that animates it (a show or hide clip).</summary>
 		public Vector3? localScaleAtEnd;
+		/// <summary>Where the clip leaves the object's local position, for a clip that moves it.</summary>
+		public Vector3? localPositionAtEnd;
+		/// <summary>Where the clip leaves the scale of the children it names, for a clip that animates them.</summary>
+		public Dictionary<string, Vector3> childScalesAtEnd = new Dictionary<string, Vector3>();
 		public AnimationClip() { }
 		public AnimationClip(string name, float length) { this.name = name; this.length = length; }
 	}
@@ -44,7 +48,8 @@ namespace UnityEngine
 		{
 			_clips.RemoveAll(x => x.name == newName);
 			if (c.name != newName)
-				c = new AnimationClip(newName, c.length) { isLooping = c.isLooping, localScaleAtEnd = c.localScaleAtEnd };
+				c = new AnimationClip(newName, c.length) { isLooping = c.isLooping, localScaleAtEnd = c.localScaleAtEnd,
+					localPositionAtEnd = c.localPositionAtEnd, childScalesAtEnd = c.childScalesAtEnd };
 			_clips.Add(c);
 		}
 		public AnimationClip GetClip(string n) { return _clips.Find(c => c.name == n); }
@@ -59,6 +64,12 @@ namespace UnityEngine
 			_playback.Start();
 			if (c.localScaleAtEnd.HasValue)
 				transform.localScale = c.localScaleAtEnd.Value;
+			if (c.localPositionAtEnd.HasValue)
+				transform.localPosition = c.localPositionAtEnd.Value;
+			Vector3 scale;
+			foreach (Transform t in transform)
+				if (c.childScalesAtEnd.TryGetValue(t.name, out scale))
+					t.localScale = scale;
 			return true;
 		}
 		public void Stop() { _playback.Stop(); }

@@ -185,8 +185,12 @@ public class RunTests
 		Assert.Contains("scene: _eSceneGame", _sGame);
 		Assert.Equal("music_game", Object.FindObjectOfType<MusicController>().GetComponent<AudioSource>().clip.name);   // music switched on in the pause
 		Assert.True(Object.FindObjectOfType<SceneGame>().GetDistance() > _fDistance);
+		Assert.True(play(p, () => character().GetCollectedCoins() > 0, 20f));
 		Assert.Contains("scene: _eSceneGamePause", p.Type("click BtnHome", "wait 1", "show"));
 		Assert.Contains("scene: _eSceneMenu", p.Type("click BtnHome", "wait 2", "show"));
+		Assert.False(SceneGame._bGamePaused);
+		p.Type("click BtnPlay", "wait 2");   // the next run starts from no coins
+		Assert.Equal(0, character().GetCollectedCoins());
 	}
 
 	static int crash(Player p)

@@ -276,6 +276,7 @@ public class ButtonsController : MonoBehaviour
 		if(IsEnableInput() || blockClick)
 			return;
 
+		SceneGame._bGamePaused = false;
 		_appController.GetSceneController().SetHomeScene();
 	}
 

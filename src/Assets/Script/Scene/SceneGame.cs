@@ -180,6 +180,7 @@ public class SceneGame : Scene
 		_fntTraveledDistance.Text="0 M";
 		
 		_components._scrMessageController.Hide();
+		_scrGame.Reset();
 		_scrGame.StartGame();
 		_components._scrSequenceContainer.StartThis();
 		_components._scrSequenceContainer.StartSequences( false, true );

@@ -271,10 +271,14 @@ public class RunTests
 	[Fact]
 	public void LetterLightsTheNextLetterOfDash()
 	{
-		Player p = running(() => Data.SaveAchievementLevel(1));
-		Assert.True(play(p, () => Object.FindObjectsOfType<EasyFontTextMesh>().Any(t => t.name == "Letter" && t.Text == "D" && t.transform.position.x < 8f), 60f));
-		Assert.True(play(p, () => GameObject.Find("DashLetter1") != null, 5f));
-		Assert.Contains("DashLetter1: D", p.Type("show"));
-		Assert.Equal(1, Data.LoadLetter());
+		Player p = running(() => { Data.SaveAchievementLevel(1); Data.SaveDate(DateTime.UtcNow.ToString()); Data.SaveLetter(3); });
+		Assert.True(play(p, () => Object.FindObjectsOfType<EasyFontTextMesh>().Any(t => t.name == "Letter" && t.Text == "H" && t.transform.position.x < 8f), 60f));
+		Assert.True(play(p, () => GameObject.Find("DashLetter4") != null, 5f));
+		Assert.Contains("DashLetter4: H", p.Type("show"));
+		Assert.Equal(1, Data.LoadMessage());
+		p = p.Restart();   // DASH done: a new start on the same day offers MASTER from M
+		p.Type("wait 3", "click BtnPlay", "wait 2");
+		Assert.True(play(p, () => Object.FindObjectsOfType<EasyFontTextMesh>().Any(t => t.name == "Letter" && !string.IsNullOrEmpty(t.Text)), 60f));
+		Assert.Contains(Object.FindObjectsOfType<EasyFontTextMesh>(), t => t.name == "Letter" && t.Text == "M");
 	}
 }

@@ -150,6 +150,7 @@ public class MessageController : MonoBehaviour
 				_components.goMasteGlow.SetActive(true);
 			}
 			iActualLetter = 0;
+			Data.SaveLetter( iActualLetter );
 			iActualMessage += 1;
 			Data.SaveMessage( iActualMessage );
 			if (iActualMessage >= messages.Length)

@@ -281,7 +281,10 @@ public class ChacracterController : MonoBehaviour {
         if(transform.position.y < _components._v3MaxFlyPos.y){
 			if(_rigidBody2d.velocity.y < 3)
             	_rigidBody2d.velocity += new Vector2(0,(3 - _rigidBody2d.velocity.y));
-        }
+        }else{
+			_rigidBody2d.velocity = new Vector2(_rigidBody2d.velocity.x, 0);
+			transform.position = new Vector3(transform.position.x, _components._v3MaxFlyPos.y, transform.position.z);
+		}
     }
     public void FlyDown(){
 		if (!_bJetpackEnable)
@@ -422,7 +425,7 @@ public class ChacracterController : MonoBehaviour {
 		_collider2d.size = _components._v2ColliderSizeRun;
 		_collider2d.offset = _components._v2ColliderCenterRun;
 		_components._goParticleJetpack.SetActive (false);
-        _spineSkeletonAnimation.state.SetAnimation(0, eAnimationName.run.ToString(), true);
+        changeAnimation(eAnimationName.run, true);
 		_components._goShadowPlane.SetActive (true);
      
 		FlyDown();

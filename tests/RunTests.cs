@@ -119,11 +119,15 @@ public class RunTests
 		Assert.Contains("Timer: Jetpack", _sScreen);
 		Assert.Contains("button: 4.BtnFly", _sScreen);
 		float _fGround = character().transform.position.y;
-		p.Type("hold 4.BtnFly 1");
-		Assert.True(character().transform.position.y > _fGround + 1f);
+		int _iCoins = character().GetCollectedCoins();
+		p.Type("hold 4.BtnFly 5");
+		Assert.InRange(character().transform.position.y, _fGround + 1f, character()._components._v3MaxFlyPos.y);   // the climb stops at the top
+		Assert.True(character().GetCollectedCoins() > _iCoins);   // where the fly coins are taken
 		Assert.True(until(p, () => !ChacracterController._bJetpackEnable, 8f));
 		Assert.InRange(Time.time - _fStart, 6.5f, 7.6f);   // level 2: 7 s
 		Assert.Contains("animation run", p.Type("wait 2", "show"));
+		Assert.True(play(p, () => ChacracterController._bJetpackEnable, 60f));
+		Assert.Contains("animation jetpack", p.Type("wait 0.5", "show"));   // a second flight
 	}
 
 	[Fact]

@@ -136,7 +136,9 @@ public class RunTests
 		Player p = running();
 		Assert.True(play(p, () => character().IsMultiplicatorCoinsEnabled(), 60f));
 		float _fStart = Time.time;
-		Assert.Contains("Timer: DoubleCoins", p.Type("wait 0.5", "show"));
+		string _sScreen = p.Type("wait 0.5", "show");
+		Assert.Contains("Timer: DoubleCoins", _sScreen);
+		Assert.Contains("Icon: sprite img_bonus_pic_minca2x", _sScreen);
 		int _iCoins = character().GetCollectedCoins();
 		Assert.True(play(p, () => character().GetCollectedCoins() > _iCoins, 5f));
 		Assert.Equal(_iCoins + 2, character().GetCollectedCoins());

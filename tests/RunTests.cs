@@ -90,6 +90,15 @@ public class RunTests
 			Assert.Contains("button: " + _sButton, _sNext);
 		p.Type("click BtnJump");
 		Assert.Equal(eAnimationName.jump, character()._eActualAnimation);
+
+		Data.SaveAchievementLevel(2);   // pack 3 counts the low pipes run over
+		p = p.Restart();
+		p.Type("wait 3", "click BtnPlay", "wait 2");
+		Assert.True(play(p, () => nextCrash() != null && nextCrash().transform.parent.parent.name == "Obstacle_Cylinder" && nextCrash().transform.position.x < -2f, 60f));
+		p.Type("key UpArrow");
+		crash(p);
+		p.Type("wait 3");
+		Assert.True(Data.LoadAchievementProgress((int)AchievementType.run_through_X_pipes) >= 1);
 	}
 
 	[Fact]

@@ -86,7 +86,7 @@ public class ChacracterController : MonoBehaviour {
 	public void InitCharacter (string _sSavedSkin) {
 		initComponents ();
 
-		setStartState (eSkinName.boy_normal);
+		setStartState ((eSkinName)Enum.Parse (typeof(eSkinName), _sSavedSkin));
 	}
 
 	void setStartState(eSkinName _eSkinStart) {
@@ -160,6 +160,8 @@ public class ChacracterController : MonoBehaviour {
 	}
 
 	void changeSkin(eSkinName _eNewSkin) {
+		if (_eNewSkin <= eSkinName.skel_normal)
+			_eNormal = _eNewSkin;
 		_eActualSkin = _eNewSkin;
 		_spineSkeletonAnimation.skeleton.SetSkin (_eActualSkin.ToString());
 	}
@@ -196,7 +198,7 @@ public class ChacracterController : MonoBehaviour {
 			return;
 
 		if (_scrGame._scrSceneGame._appController.GetMusicController ().IsEnableMusic ()) {
-			_audioSource.clip = _components._auxJump [UnityEngine.Random.Range(0, _components._auxJump.Length -1)];
+			_audioSource.clip = _components._auxJump [UnityEngine.Random.Range(0, _components._auxJump.Length)];
 			_audioSource.Play ();
 		}
 
@@ -260,7 +262,7 @@ public class ChacracterController : MonoBehaviour {
 			_scrGame._scrSceneGame.IncSlides ();
 			return true;
 		}
-		return true;
+		return false;
 	}
 
     public bool Fly(){
@@ -628,13 +630,13 @@ public class ChacracterController : MonoBehaviour {
         if (go.transform.parent.transform.parent.name.StartsWith("Obstacle_Cylinder")) {
 			if(!crash)
             	_scrGame._scrSceneGame.IncPipes ();
+        } else if (go.transform.parent.transform.parent.name.StartsWith("Obstacle_Train_Clima")) {
+			if(crash)
+            	_scrGame._scrSceneGame.IncTrip ();
         } else if (go.transform.parent.transform.parent.name.StartsWith("Obstacle_Train")) {
 			if(!crash)
             	_scrGame._scrSceneGame.IncTrains ();
         } else if (go.transform.parent.transform.parent.name.StartsWith("Obstacle_Box")) {
-			if(crash)
-            	_scrGame._scrSceneGame.IncTrip ();
-        } else if (go.transform.parent.transform.parent.name.StartsWith("Obstacle_Train_Clima")) {
 			if(crash)
             	_scrGame._scrSceneGame.IncTrip ();
         } else {
@@ -714,10 +716,6 @@ public class ChacracterController : MonoBehaviour {
 	}
 
 	void OnTriggerExit2D(Collider2D other) {
-		if (other.gameObject.name.StartsWith ("Booster_Coin")) {
-			_iColletedCoins += _bMultiplicatorCoins ? 2 : 1;
-            _components._getCoin.Play();
-		}
 		if (other.gameObject.name.StartsWith ("Booster_B_Jet")) {
 			ActivateBooster (other.gameObject.GetComponent<Booster> ()._type);
 			other.gameObject.SetActive(false);
@@ -776,7 +774,7 @@ public class ChacracterController : MonoBehaviour {
             return;
         
 		if (_eActualAnimation == eAnimationName.run) {
-			if (soundId < _components._auxSteps.Length -2) {
+			if (soundId < _components._auxSteps.Length -1) {
 				soundId++;
 			} else {
 				soundId = 0;

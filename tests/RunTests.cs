@@ -135,6 +135,7 @@ public class RunTests
 		Assert.True(until(p, () => !ChacracterController._bJetpackEnable, 8f));
 		Assert.InRange(Time.time - _fStart, 6.5f, 7.6f);   // level 2: 7 s
 		Assert.Contains("animation run", p.Type("wait 2", "show"));
+		Assert.DoesNotContain(Object.FindObjectsOfType<Sequence>(), s => s.name.StartsWith("FlySeq"));   // the fly sequences end with the flight
 		Assert.True(play(p, () => ChacracterController._bJetpackEnable, 60f));
 		Assert.Contains("animation jetpack", p.Type("wait 0.5", "show"));   // a second flight
 	}

@@ -167,5 +167,6 @@ public class Coins : MonoBehaviour
     public void Show(Vector3 v3StartPos)
     {
         gameCoin.Show(v3StartPos, fspeed);
+        bEnable = true;
     }
 }

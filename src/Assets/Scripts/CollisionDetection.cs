@@ -143,7 +143,6 @@ public class CollisionDetection : MonoBehaviour {
 			if (hit.collider != null)
             {
 				var normal = hit.normal;
-				normal = hit.transform.TransformDirection (normal);
 
 				if (normal == hit.transform.up) {
 					 _hDirection = HitDirection.Top ;

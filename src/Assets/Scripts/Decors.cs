@@ -200,7 +200,7 @@ public class Decors : MonoBehaviour
     public void StopGenerate()
     {
         bGenerate = false;
-        StopCoroutine(Genetate());
+        StopAllCoroutines();
     }
 
     IEnumerator Genetate(bool pause = false)

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public class FlySequenceContainer : MonoBehaviour
@@ -190,6 +191,7 @@ public class FlySequenceContainer : MonoBehaviour
                 if (!InUse.Contains(tmp))
                 {
                     InUse.Add(tmp);
+                    Cache = new Queue<SequenceData>(Cache.Where(d => d != tmp));
                     tmp.GameObject.SetActive(true);
                 }
             }
@@ -339,7 +341,7 @@ public class FlySequenceContainer : MonoBehaviour
     public void StopSequences()
     {
         Enable = false;
-        StopCoroutine(GenerateSequence(false));
+        StopAllCoroutines();
     }
 
     public void StopThis()

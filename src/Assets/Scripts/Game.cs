@@ -170,7 +170,7 @@ public class Game : MonoBehaviour
 		if (Input.GetButtonDown("Fire1"))
 		{
 		}
-		else if (Input.GetButtonUp("fire1"))
+		else if (Input.GetButtonUp("Fire1"))
 		{
 		}
 	}

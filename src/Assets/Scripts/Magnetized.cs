@@ -21,6 +21,7 @@ public class Magnetized : MonoBehaviour {
     
     void Start() {
         _v3DefaultPos = this.transform.position;
+        _animation = GetComponent<Animation>();
     }
 
     public void Init(ChacracterController _scrCharacter ) {

@@ -77,11 +77,13 @@ public class ObstaclesContainer : MonoBehaviour {
 	{
         if ( tier1.IsOnUse() ||  tier2.IsOnUse() || tier3.IsOnUse() )
         {
+            StartGenerate();
             return;
         }
 		if (_sceneGame.GetDistance() < 70)
 		{
 			tier1.Show();
+			StartGenerate();
 			return;
 		}
 		if (_sceneGame.GetDistance() < 140)
@@ -184,10 +186,7 @@ public class ObstaclesContainer : MonoBehaviour {
 		{
 			for(int i = 0;i<obstacles.Length;i++)
 			{
-				for(int j =0;j<iCount.Length;j++)
-				{
-					Init(iCount[j], parent, obstacles[i]);
-				}
+				Init(iCount[i], parent, obstacles[i]);
 			}
 		}
 

@@ -239,6 +239,7 @@ public class SequenceContainer : MonoBehaviour {
                 if (!InUse.Contains(temp))
                 {
                     InUse.Add(temp);
+                    Cache = new Queue<SequenceData>(Cache.Where(d => d != temp));
                     temp.GameObject.SetActive(true);
                 }
             }
@@ -475,10 +476,7 @@ public class SequenceContainer : MonoBehaviour {
     public void StopSequences()
     {
         Enable = false;
-        StopCoroutine(GenerateSequence(false, false));
-        StartCoroutine(GenerateSequence(true, false));
-        StartCoroutine(GenerateSequence(false, true));
-        StartCoroutine(GenerateSequence(true, true));
+        StopAllCoroutines();
     }
 
     public void StopThis()

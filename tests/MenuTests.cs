@@ -57,6 +57,7 @@ public class MenuTests
 		string _sUpgrades = p.Type("click BtnUpgrades", "wait 1", "show");
 		Assert.Contains("button: BtnUpgradeJetpack", _sUpgrades);
 		Assert.DoesNotContain("button: BtnPanda", _sUpgrades);
+		Assert.Contains("scene: _eSceneMenu", p.Type("click BtnUpgrades", "wait 1", "key Escape", "wait 2", "show"));   // back after the same bookmark twice
 	}
 
 	[Fact]

@@ -267,6 +267,19 @@ public class RunTests
 		Assert.False(_scrCharacter.gameObject.activeSelf);
 		Assert.Contains("scene: _eSceneGame", p.Type("key Escape", "wait 2", "show"));
 		Assert.True(_scrCharacter.gameObject.activeSelf);
+		Object.FindObjectOfType<AppController>().gameObject.SendMessage("OnApplicationPause", true);   // the app sent to the background
+		Assert.Contains("scene: _eSceneGamePause", p.Type("wait 1", "show"));
+	}
+
+	[Fact]
+	public void CrashAfterTheTenthSecondIsNoEarlyTrip()
+	{
+		Player p = running(() => Data.SaveAchievementLevel(7));
+		p.Type("click BtnJump");
+		crash(p);
+		p.Type("wait 3");
+		Assert.Equal(1, Data.LoadAchievementProgress((int)AchievementType.jump_over_X_obstacles_20));   // the pack's achievements were counted
+		Assert.False(Data.IsAchievementUnlock((int)AchievementType.trip_in_first_10_seconds_of_a_run));
 	}
 
 	[Fact]
@@ -296,5 +309,8 @@ public class RunTests
 		p.Type("wait 3", "click BtnPlay", "wait 2");
 		Assert.True(play(p, () => Object.FindObjectsOfType<EasyFontTextMesh>().Any(t => t.name == "Letter" && !string.IsNullOrEmpty(t.Text)), 60f));
 		Assert.Contains(Object.FindObjectsOfType<EasyFontTextMesh>(), t => t.name == "Letter" && t.Text == "M");
+
+		new Player(() => { Data.SaveAchievementLevel(1); Data.SaveDate(DateTime.UtcNow.Date.AddMinutes(-1).ToString()); Data.SaveLetter(3); });
+		Assert.Equal(0, Data.LoadLetter());   // last started yesterday, less than a day ago: a new day starts from D
 	}
 }

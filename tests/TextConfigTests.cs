@@ -16,5 +16,9 @@ public class TextConfigTests
 		Assert.Equal("Run # meters", config._confText.getString((int)AchievementType.run_X_meters));
 		Assert.Equal("Run # meters", config._confText.getString((int)AchievementType.run_X_meters + 36));
 		Assert.Equal("NaN", config._confText.getString(TextConfig._TEXT_TOTAL + 1));
+
+		TextConfig _texts = new GameObject("Texts").AddComponent<TextConfig>();
+		_texts.init();   // without a config given: the shipped texts
+		Assert.Equal("Shop", _texts.getString(TextConfig._TEXT_SHOP));
 	}
 }

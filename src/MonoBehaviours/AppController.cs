@@ -93,7 +93,7 @@ public class AppController : MonoBehaviour
 	{
 		if(_bPause) {
 			if(_scrControllerScenes.IsGameScene())
-			_scrControllerButtons.BackButton();
+			_scrControllerButtons.ButtonBack();
 		}
 	}
 

@@ -287,7 +287,7 @@ public class ButtonsController : MonoBehaviour
 	
 	public void BackButton()
 	{
-		if(IsEnableInput() || blockClick)
+		if(IsEnableInput())
 			return;
 			
 		if(Input.GetKeyDown(KeyCode.Escape))

@@ -130,6 +130,8 @@ public class TextConfig : MonoBehaviour
     {
         _bInited = true;
         initDeviceLanguage();
+        if (_configTexts == null)
+            _configTexts = Resources.Load<TextConfigData>("TextConfigData");
         initVar();
     }
 

@@ -138,7 +138,7 @@ public class Scene : MonoBehaviour
 		//here must be animation of background or scene background anchors, etc.		
 		//..............................
 
-		StartCoroutine( WaitForActivateElements( _fDelay + _fRESERVE ) );
+		StartCoroutine( WaitForHideElements( _fDelay + _fRESERVE ) );
 	}
 
 	/// <summary>
@@ -161,6 +161,15 @@ public class Scene : MonoBehaviour
 		yield return new WaitForSeconds( _fDelay );		
 		ShowAllElements();
         ButtonsController.lastPressedBtn = null;
+	}
+
+	/// <summary>
+	/// invoked to hide scene element - with delay
+	/// </summary>	
+	private IEnumerator WaitForHideElements( float _fDelay )
+	{
+		yield return new WaitForSeconds( _fDelay );
+		HideAllElements();
 	}
 
 	/// <summary>
@@ -317,7 +326,7 @@ public class Scene : MonoBehaviour
                 _av.SetHideDelay(_fHideTime);
 
 				//set new local time
-				_fHideTime += _av.GetShowAnimationLenght() + _fDelayOffset;
+				_fHideTime += _av.GetHideAnimationLenght() + _fDelayOffset;
 			}
 		}
 		else

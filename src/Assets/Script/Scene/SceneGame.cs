@@ -25,6 +25,7 @@ public class SceneGame : Scene
 	// Dynamic variables
 	private float	_fDistancePerSecond;
 	private float	_fDistanceTime;
+	private float	_fStartTime;
 	private float	_iTmpTravelDistanceDelimiter= 1.0009f;
 	
 	public 	float	_fDefaultDistancePerSecond;
@@ -70,6 +71,7 @@ public class SceneGame : Scene
 	private int runTrains;
 	private int bang;
 	private int trip;
+	private int tripEarly;
 	private int continues;
 	private int dash;
 	private int dashDay;
@@ -182,6 +184,7 @@ public class SceneGame : Scene
 		_components._scrMessageController.Hide();
 		_scrGame.Reset();
 		_scrGame.StartGame();
+		_fStartTime				= Time.time;
 		_components._scrSequenceContainer.StartThis();
 		_components._scrSequenceContainer.StartSequences( false, true );
 		_components._goSceneDecors.StartGenerate(false);
@@ -418,6 +421,8 @@ public class SceneGame : Scene
 	public		void	IncTrip()
 	{
 		trip++;
+		if( Time.time - _fStartTime < 10f )
+			tripEarly++;
 	}
 	
 	public		void	IncContinue()
@@ -450,7 +455,8 @@ public class SceneGame : Scene
 			_components._scrAchievementController.NonIncrementalAchievement( AchievementType.collect_the_words_DASH_MASTER			);
 		
 		_components._scrAchievementController.NonIncrementalAchievement( AchievementType.slide_X_times_during_one_run,	 slides					);
-		_components._scrAchievementController.NonIncrementalAchievement( AchievementType.trip_in_first_10_seconds_of_a_run			);
+		if( tripEarly > 0 )
+			_components._scrAchievementController.NonIncrementalAchievement( AchievementType.trip_in_first_10_seconds_of_a_run			);
 		
 		if( continues >= 1 )
 			_components._scrAchievementController.NonIncrementalAchievement( AchievementType.continue_your_run_after_crashing				);
@@ -835,6 +841,7 @@ public class SceneGame : Scene
 		bang 						= 0;
 		multiplicatorUse 			= 0;
 		trip 						= 0;
+		tripEarly					= 0;
 		continues 					= 0;
 		dash 						= 0;
 		dashDay 					= 0;

@@ -46,7 +46,7 @@ public class MessageController : MonoBehaviour
 			Data.SaveDate( _dtActual.ToString() );
 		}
 
-		int _iDeffence = (_dtActual - _dtLast).Days;
+		int _iDeffence = (_dtActual.Date - _dtLast.Date).Days;
 
 		iActualMessage = Data.LoadMessage();
 		iActualLetter = Data.LoadLetter();

@@ -83,7 +83,7 @@ public class CameraZoom : MonoBehaviour
 		transform.position = Vector3.Lerp(_settings._v3StartPos, _settings._v3EndPos, fcnt);
 
 
-		if(fcnt > 1.0f)
+		if(fcnt > 1.0f && _camera.CameraSettings.orthographicPixelsPerMeter == _settings._fPpmFinal)
 		{
 			_bEnable = !_bEnable;
 		}

@@ -19,14 +19,14 @@ public class Shake : MonoBehaviour
 			if (_fShakeIntensity > 0){
 				if (!_bEndScene){
 					goTarget.transform.position = new Vector3 (
-						UnityEngine.Random.Range(-0.55f, 0.55f),
-						UnityEngine.Random.Range(-0.55f, 0.55f),
+						_v3Position.x + UnityEngine.Random.Range(-0.55f, 0.55f),
+						_v3Position.y + UnityEngine.Random.Range(-0.55f, 0.55f),
 						_v3Position.z);
 				}
 				else {
 					goTarget.transform.position = new Vector3 (
-						UnityEngine.Random.Range(-1.5f, 1.5f),
-						UnityEngine.Random.Range(-1.5f, 1.5f),
+						_v3Position.x + UnityEngine.Random.Range(-1.5f, 1.5f),
+						_v3Position.y + UnityEngine.Random.Range(-1.5f, 1.5f),
 						_v3Position.z);
 				}
 				_fShakeIntensity -= _fShakeDecay;

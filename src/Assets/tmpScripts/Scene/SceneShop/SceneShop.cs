@@ -669,8 +669,8 @@ public class SceneShop : Scene
 
 		private void SetSkinNotification()
 		{
-			if(_iCoins - _iCoinsTmp > _appController.GetConfigGame()._iCharacterCost[1] &&	Data.LoadCharacterState(1) == 0 || 
-			   _iCoins - _iCoinsTmp > _appController.GetConfigGame()._iCharacterCost[2] &&	Data.LoadCharacterState(2) == 0)
+			if(_iCoins - _iCoinsTmp >= _appController.GetConfigGame()._iCharacterCost[1] &&	Data.LoadCharacterState(1) == 0 || 
+			   _iCoins - _iCoinsTmp >= _appController.GetConfigGame()._iCharacterCost[2] &&	Data.LoadCharacterState(2) == 0)
 			{
 				_components._goSkinNotification.SetActive(true);
 			}

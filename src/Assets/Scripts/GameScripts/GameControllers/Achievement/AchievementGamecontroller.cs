@@ -189,7 +189,7 @@ public class AchievementGamecotroller : MonoBehaviour
     AchievemetData _data = IsAchievemetEnable( type);
     if (_data == null) return;
     if (_data._bAchieve) return;
-    if (!_data._bIncremental)
+    if (_data._bIncremental)
     {
       _data._iCollectedValue++;
       Data.SaveAchievementProgress( (int)_data._eType, _data._iCollectedValue);
@@ -204,6 +204,7 @@ public class AchievementGamecotroller : MonoBehaviour
       Data.SaveAchievementProgress( (int)_data._eType, _data._iCollectedValue);
 			Data.SaveAchievement( (int)_data._eType);
     }
+    ReloadLocal();
   }
   
   public void IncAchievemet(AchievementType[] type, int[] value)
@@ -211,9 +212,9 @@ public class AchievementGamecotroller : MonoBehaviour
     AchievemetData _data = IsAchievemetEnable( type);
     if (_data == null) return;
     if (_data._bAchieve) return;
-    if (!_data._bIncremental)
+    if (_data._bIncremental)
     {
-      _data._iCollectedValue ++;
+      _data._iCollectedValue += value[Array.IndexOf(type, _data._eType)];
       Data.SaveAchievementProgress( (int)_data._eType, _data._iCollectedValue);
       if (_data._iCollectedValue >= _data._iValue)
       {
@@ -222,10 +223,11 @@ public class AchievementGamecotroller : MonoBehaviour
     }
     else
     {
-      _data._iCollectedValue ++;   
+      _data._iCollectedValue += value[Array.IndexOf(type, _data._eType)];   
 			Data.SaveAchievementProgress( (int)_data._eType, _data._iCollectedValue);
       Data.SaveAchievement( (int)_data._eType);
     }
+    ReloadLocal();
   }
 
   AchievemetData IsAchievemetEnable( AchievementType[] type)
@@ -234,7 +236,7 @@ public class AchievementGamecotroller : MonoBehaviour
     {
       for (int j = 0; j < _achievementData.Length; j++)
       {
-        if (type[i] == _achievementData[j]._eType)
+        if (type[i] == _achievementData[j]._eType && !_achievementData[j]._bAchieve)
         {
           return _achievementData[j];
         }

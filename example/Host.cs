@@ -62,7 +62,7 @@ public class Host
 				break;
 			case "key":
 				KeyCode _key;
-				if (!Enum.TryParse(_sArg, out _key))
+				if (!Enum.IsDefined(typeof(KeyCode), _sArg) || !Enum.TryParse(_sArg, out _key))
 				{
 					_output.WriteLine("no key " + _sArg);
 					return;

@@ -23,9 +23,9 @@ public class TemplateTests
 		LevelConfigData _data = ScriptableObject.CreateInstance<LevelConfigData>();
 		_data.row = 3;
 		_data.col = 3;
-		_data.startPosition = new[] { 1, 0, 1, 1, 1, 1, 0, 1, 1 };
+		_data.startPosition = new[] { 1, 0, 2, 1, 1, 1, 0, 1, 100 };
 		_data.defineNumbers = new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9 };
-		_data.defineNumbersBonus = new int[9];
+		_data.defineNumbersBonus = new int[0];   // no bonus objects
 		_data.newNumbers = true;
 		_data.moveMode = true;
 		return _data;
@@ -50,7 +50,7 @@ public class TemplateTests
 		Assert.Equal(0, _level._iLevelWorld[1, 2]);
 
 		tk2dSpriteCollectionData _collection = new GameObject("Sprites").AddComponent<tk2dSpriteCollectionData>();
-		_collection.spriteDefinitions = new[] { "SprGameObjectStaticShadow", "SprGameObjectStatic" }.Select(n => new tk2dSpriteDefinition { name = n }).ToArray();
+		_collection.spriteDefinitions = new[] { "SprGameObjectStaticShadow", "SprGameObjectStatic", "SprGameObjectBlock_0", "SprGameObjectEscapeGenerator2" }.Select(n => new tk2dSpriteDefinition { name = n }).ToArray();
 		GameObject _goStatic = new GameObject("Static", typeof(tk2dStaticSpriteBatcher));
 		GameObject _goShadow = new GameObject("Shadow", typeof(tk2dStaticSpriteBatcher));
 		_level.initLevel(_goStatic, _goShadow, _collection);
@@ -63,6 +63,24 @@ public class TemplateTests
 		Assert.Equal(Vector3.zero, _batch.batchedSprites[1].localScale);   // an empty cell
 		Assert.Equal(Vector3.one, _batch.batchedSprites[0].localScale);
 		Assert.False(_batch.CheckFlag(tk2dStaticSpriteBatcher.Flags.GenerateCollider));
+
+		GameObject _goBlocks = new GameObject("Blocks", typeof(tk2dStaticSpriteBatcher)), _goEscape = new GameObject("Escape", typeof(tk2dStaticSpriteBatcher));
+		_level.createLevelBlocksLayer(_goBlocks, _collection);
+		_level.createLevelEscapeLayer(_goEscape, _collection);
+		foreach (tk2dStaticSpriteBatcher _layer in new[] { _goBlocks.GetComponent<tk2dStaticSpriteBatcher>(), _goEscape.GetComponent<tk2dStaticSpriteBatcher>() })
+		{
+			Assert.Equal(9, _layer.built.Count);
+			Assert.Equal(2, _layer.batchedSprites[2].spriteId);   // a block cell
+			Assert.Equal(Vector3.one, _layer.batchedSprites[2].localScale);
+			Assert.Equal(Vector3.zero, _layer.batchedSprites[0].localScale);   // no block
+			Assert.Equal(3, _layer.batchedSprites[8].spriteId);   // the escape generator
+		}
+		GameObject _goJewels = new GameObject("Jewels", typeof(tk2dStaticSpriteBatcher));
+		_level.createFilledLayer(_goJewels, _collection);
+		tk2dStaticSpriteBatcher _jewels = _goJewels.GetComponent<tk2dStaticSpriteBatcher>();
+		Assert.Equal(9, _jewels.built.Count);
+		Assert.All(_jewels.built, s => Assert.InRange(s.spriteId, 0, 5));
+		Assert.True(_jewels.built.Select(s => s.spriteId).Distinct().Count() > 1);   // random jewels, no two in a row the same
 
 		_level.InitAllPositionsForDesigner(2, 2, _manager._confGame);
 		Assert.Equal(new Vector3(-0.5f, -0.5f, -1), _level._v3AllGameObjectPosition[0, 0]);
@@ -108,7 +126,7 @@ public class TemplateTests
 		Assert.Contains(at(10f).gameObject, _easy);
 		Assert.Contains(at(45f).gameObject, _medium);
 		Assert.Contains(at(80f).gameObject, _hard);
-		Assert.Contains(at(250f).gameObject, _easy);
+		Assert.Contains(at(250f).gameObject, _hard);   // past the top tier the hard ones
 		var _tiers = Enumerable.Range(0, 60).Select(i => at(150f).name.Substring(0, 4)).Distinct().ToArray();
 		Assert.Equal(3, _tiers.Length);
 	}

@@ -69,7 +69,7 @@ public class World : MonoBehaviour {
                 return _alObstaclesHard[UnityEngine.Random.Range(0, _alObstaclesHard.Count)] as Obstacle;
             }
         }
-        return _alObstaclesSimple[UnityEngine.Random.Range(0, _alObstaclesSimple.Count)] as Obstacle;
+        return _alObstaclesHard[UnityEngine.Random.Range(0, _alObstaclesHard.Count)] as Obstacle;
     }
 
 }

@@ -397,6 +397,7 @@ public class LevelConfig : MonoBehaviour {
 		// Цикл по всем позициям для игрового поля
 		for(int y = _iTOTAL_ROWS -1; y >= 0; y--) {
 			for(int x = _confGame._iStartValue; x < _iTOTAL_COLS; x++) {
+				createStaticBlockGameWorldObject(x, y, _iWorld[_iStart], _iStart);
 				_iStart++;
 			}
 		}
@@ -427,6 +428,7 @@ public class LevelConfig : MonoBehaviour {
 		// Цикл по всем позициям для игрового поля
 		for(int y = _iTOTAL_ROWS -1; y >= 0; y--) {
 			for(int x = _confGame._iStartValue; x < _iTOTAL_COLS; x++) {
+				createStaticBlockGameWorldObject(x, y, _iWorld[_iStart], _iStart);
 				_iStart++;
 			}
 		}
@@ -463,7 +465,7 @@ public class LevelConfig : MonoBehaviour {
 		// Цикл по всем позициям для игрового поля
 		for(int y = _iTOTAL_ROWS -1; y >= 0; y--) {
 			for(int x = _confGame._iStartValue; x < _iTOTAL_COLS; x++) {
-				createStaticJewelGameWorldObject(x, y, _iGameObj[_iStart], _iGameObjBonus[_iStart], _iStart); // Статический игровой объект
+				createStaticJewelGameWorldObject(x, y, _iStart < _iGameObj.Length ? _iGameObj[_iStart] : _confGame._iStartValue, _iStart < _iGameObjBonus.Length ? _iGameObjBonus[_iStart] : _confGame._iStartValue, _iStart); // Статический игровой объект
 				_iStart++;
 			}
 		}
@@ -647,6 +649,7 @@ public class LevelConfig : MonoBehaviour {
 
 		// Update jewel number
 		_iLastJewelType = _iType;
+		_newgameObject.spriteId = _iType;
 
 		// GameObject name
 		_newgameObject.name = string.Empty + _iX + "_" + _iY;

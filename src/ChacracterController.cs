@@ -65,7 +65,7 @@ public class ChacracterController : MonoBehaviour {
 
 	private Background 			_scrBackground;
 	
-	public int 					_iColletedCoins,
+	public int 					_iCollectedCoins,
             					_iLetters;
 
 	private AudioSource 		_audioSource;
@@ -136,7 +136,7 @@ public class ChacracterController : MonoBehaviour {
 		}
 	}
 
-	void updateSlideControlls() {
+	void updateSlideControls() {
 		foreach (Touch touch in Input.touches) {
 			if (touch.phase == TouchPhase.Began) {
 				_v2Fp = touch.position;
@@ -155,7 +155,7 @@ public class ChacracterController : MonoBehaviour {
 		}
 	}
 
-	void updateFlyControlls() {
+	void updateFlyControls() {
 		
 	}
 
@@ -223,7 +223,7 @@ public class ChacracterController : MonoBehaviour {
 		}
 	}
 
-    IEnumerator jumpido()
+    IEnumerator WaitForJump()
     {
 		yield return new WaitForSeconds(0);
 
@@ -378,7 +378,7 @@ public class ChacracterController : MonoBehaviour {
 		return _bMagnetEnable;
 	}
 
-	public void DeactivateBoosteMagnet() {
+	public void DeactivateBoosterMagnet() {
 		if (_eActualSkin == eSkinName.boy_magnet)
 			changeSkin (eSkinName.boy_normal);
 
@@ -507,7 +507,7 @@ public class ChacracterController : MonoBehaviour {
 		_scrTrainMove.StartMove ();
 		_scrTrainMove2.StartMove ();
 		_scrBackground.StartMove ();
-		_scrGame.Devors ();
+		_scrGame.Decors ();
 	}
 
 	public void SelectBoy(){
@@ -671,7 +671,7 @@ public class ChacracterController : MonoBehaviour {
 
 	void OnTriggerEnter2D(Collider2D other) {
 		if (other.gameObject.name.StartsWith ("Booster_Coin")) {
-			_iColletedCoins += _bMultiplicatorCoins ? 2 : 1;
+			_iCollectedCoins += _bMultiplicatorCoins ? 2 : 1;
             _components._getCoin.Play();
 		}
 		if (other.gameObject.name.StartsWith ("Booster_B_Jet")) {
@@ -694,7 +694,7 @@ public class ChacracterController : MonoBehaviour {
 	
 	void OnTriggetStay2D(Collider2D other) {
 		if (other.gameObject.name.StartsWith ("Booster_Coin")) {
-			_iColletedCoins += _bMultiplicatorCoins ? 2 : 1;
+			_iCollectedCoins += _bMultiplicatorCoins ? 2 : 1;
             _components._getCoin.Play();
 		}
 		if (other.gameObject.name.StartsWith ("Booster_B_Jet")) {
@@ -757,7 +757,7 @@ public class ChacracterController : MonoBehaviour {
 	}
 
 	public int GetCollectedCoins() {
-		return _iColletedCoins;
+		return _iCollectedCoins;
 	}
 
 	public void UpdateSounds() {
@@ -789,7 +789,7 @@ public class ChacracterController : MonoBehaviour {
 	}
 
 	public void Reset() {
-		_iColletedCoins = 0;
+		_iCollectedCoins = 0;
 		_fDistance = 0;
 	}
 }

@@ -121,7 +121,7 @@ public class ScenesController : MonoBehaviour
 			else
 				_scrOldScene.FreeMemory();
 			
-			_scrSceneActual.ShowWithDealey(_fDelay);
+			_scrSceneActual.ShowWithDelay(_fDelay);
 			StartCoroutine(_appController.PauseInput(_fDelay + _scrSceneActual.GetShowTime()));
 		}else{
 			_scrSceneActual.Show();

@@ -173,12 +173,12 @@ public class SceneAchievements : Scene {
     /// <summary>
     /// invoked to show scene - with delay
     /// </summary>	
-    public override void ShowWithDealey(float _fDelay)
+    public override void ShowWithDelay(float _fDelay)
     {
         _iAchievementLevel = Data.LoadAchievementLevel();
         setEarnedCoins();
         Reload();
-        base.ShowWithDealey(_fDelay);
+        base.ShowWithDelay(_fDelay);
     }
     private void setEarnedCoins()
     {

@@ -15,9 +15,9 @@ public class AchievemetWindow : MonoBehaviour
 	public int[] _iReward;
 	public AchievementType[] _eType;
 
-	public void Init (AppController _AppCntroller, int _iOrder)
+	public void Init (AppController _AppController, int _iOrder)
 	{
-		_appController = _AppCntroller;
+		_appController = _AppController;
 
 		_components._fntTitle.Text = ("Level " + (_iOrder + 1)).ToLower();
 

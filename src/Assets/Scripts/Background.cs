@@ -172,8 +172,8 @@ public class Background : MonoBehaviour {
 		if (_component._scrNight.IsNight ())
 			return;
 		
-		int iRamdomNumber = Random.Range (0, 100);
-		_bEnableGenerateTunel = iRamdomNumber > _iTunelRangeMin && iRamdomNumber < _iTunelRangeMax;
+		int iRandomNumber = Random.Range (0, 100);
+		_bEnableGenerateTunel = iRandomNumber > _iTunelRangeMin && iRandomNumber < _iTunelRangeMax;
 		if (_bEnableGenerateTunel) {
 			_iTunelRepeate = Random.Range (3, 10);
 			_iTunelRepeateCounter = 0;
@@ -191,10 +191,10 @@ public class Background : MonoBehaviour {
 		_component._goTunel.SetActive (_bEnableGenerateTunel);
 		_component._goTunelShadow.SetActive (_bEnableGenerateTunel);
 		_component._goTunel.transform.position = _component._goStartTunelPos.transform.position;
-		StartCoroutine (WaitForGenetate ());
+		StartCoroutine (WaitForGenerate ());
 	}
 
-	IEnumerator WaitForGenetate()
+	IEnumerator WaitForGenerate()
 	{
 		yield return new WaitForSeconds(Random.Range(_iWaitMin, _iWaitMax));
 		_bWait = false;

@@ -37,15 +37,15 @@ public class BoostretsViewController : MonoBehaviour {
         {
             if (!boosters[i].IsActive())
             {
-                _sceneGame.Deacticate(boosters[i]._eType);
+                _sceneGame.DeactivateBooster(boosters[i]._eType);
                 boosters.Remove(boosters[i]);
-                ReorderVies();
+                ReorderViews();
                return;
             }
         }
     }
 
-    public void ReorderVies()
+    public void ReorderViews()
     {
         if (boosters.Count == 1)
         {
@@ -115,7 +115,7 @@ public class BoostretsViewController : MonoBehaviour {
         return null;
     }
 
-    public void InitBoosterVies(SceneGame game)
+    public void InitBoosterViews(SceneGame game)
     {
         for (int i = 0; i < _components._scrBoosterViews.Length; i++)
             _components._scrBoosterViews[i].Init(game);
@@ -129,7 +129,7 @@ public class BoostretsViewController : MonoBehaviour {
         for (int i = 0; i < boosters.Count; i++)
         {
             boosters[i].Stop();
-            _sceneGame.Deacticate(boosters[i]._eType);
+            _sceneGame.DeactivateBooster(boosters[i]._eType);
             boosters.Remove(boosters[i]);
             Stop();
         }

@@ -11,7 +11,7 @@ public class CollisionDetection : MonoBehaviour {
 
     }
 
-	public void SetObstavle(Obstacle _obstacle )
+	public void SetObstacle(Obstacle _obstacle )
     {
 
         _scrObstacle=_obstacle;
@@ -23,7 +23,7 @@ public class CollisionDetection : MonoBehaviour {
 
 
 
-	void proccessCollision(HitDirection _hDirection){
+	void processCollision(HitDirection _hDirection){
 		if (_scrObstacle != null) {
 			if (_scrObstacle._type == ObstacleType._eBoosterCharacter) {
 				GetBooster ();

@@ -184,7 +184,7 @@ public class Decors : MonoBehaviour
 
     public void StartGenerate(bool pause = false)
     {
-        StartCoroutine(Genetate(pause));
+        StartCoroutine(Generate(pause));
     }
 
     public void StartThis()
@@ -203,7 +203,7 @@ public class Decors : MonoBehaviour
         StopAllCoroutines();
     }
 
-    IEnumerator Genetate(bool pause = false)
+    IEnumerator Generate(bool pause = false)
     {
         if (pause)
         {
@@ -262,7 +262,7 @@ public class Decors : MonoBehaviour
         StartCoroutine(WaitForPause());
     }
 
-    public void Countinue()
+    public void Continue()
     {
         pause = false;
         gameObject.SetActive(true);

@@ -14,7 +14,7 @@ public class Game : MonoBehaviour
 	public GameComponents _components;
 
 	//Input Control///
-	private bool _bControllsTouch;
+	private bool _bControlsTouch;
 	private bool _bMouseRealTimeDown;
 	private bool _bEnableInput; 
 	private bool _bEnableRealTimeMouse;
@@ -43,16 +43,16 @@ public class Game : MonoBehaviour
 
     public void Init () 
 	{
-		initInputControlls();
+		initInputControls();
 	}
 	void initScripts()
 	{
 		_scrMainCharacter = _components._goCharacter.GetComponent<ChacracterController>();
 	}
 
-	void initInputControlls()
+	void initInputControls()
 	{
-		_bControllsTouch = Application.platform == RuntimePlatform.WindowsPlayer ||
+		_bControlsTouch = Application.platform == RuntimePlatform.WindowsPlayer ||
 						   Application.platform == RuntimePlatform.WindowsEditor ||
 							Application.platform == RuntimePlatform.WindowsWebPlayer ||
 							Application.platform == RuntimePlatform.OSXEditor ||
@@ -61,7 +61,7 @@ public class Game : MonoBehaviour
 							Application.platform == RuntimePlatform.LinuxPlayer ||
 							Application.platform == RuntimePlatform.WebGLPlayer;
 
-        _bControllsTouch = (false == _bControllsTouch);
+        _bControlsTouch = (false == _bControlsTouch);
 
 	}
 	public void StartGame ()
@@ -80,7 +80,7 @@ public class Game : MonoBehaviour
 	{
 
 	}
-    public void Devors()
+    public void Decors()
 	{
 		_scrSceneGame.Decors();
 	}
@@ -88,7 +88,7 @@ public class Game : MonoBehaviour
 	{
 
 		_scrMainCharacter.DeactivateBoosterMultiCoin();
-		_scrMainCharacter.DeactivateBoosteMagnet();
+		_scrMainCharacter.DeactivateBoosterMagnet();
 		Debug.Log ("ReloadGame. Jetpack enabled:"+ ChacracterController._bJetpackEnable);
 		if (ChacracterController._bJetpackEnable)
 		{
@@ -110,7 +110,7 @@ public class Game : MonoBehaviour
 		_scrMainCharacter.gameObject.SetActive(false);
 		_scrMainCharacter.StopThis();
 	}
-	public void Contine()
+	public void Continue()
 	{
 		_scrMainCharacter.gameObject.SetActive(true);
 		_scrMainCharacter.StartThis();
@@ -139,7 +139,7 @@ public class Game : MonoBehaviour
 		}
 	
 		inputKeyboard();
-		if (_bControllsTouch )
+		if (_bControlsTouch )
 		{
 			inputTouch();
 		}
@@ -231,7 +231,7 @@ public class Game : MonoBehaviour
 	{
 		_scrSceneGame.ShowBoosterStatusBar(_type);
 	}
-	public void DectivateBooster(eBoosterType _type)
+	public void DeactivateBooster(eBoosterType _type)
 	{
 		if (_type == eBoosterType._eMultiCoins)
 		{
@@ -239,7 +239,7 @@ public class Game : MonoBehaviour
 		}
 		if (_type == eBoosterType._eMagnet)
 		{
-			_scrMainCharacter.DeactivateBoosteMagnet();
+			_scrMainCharacter.DeactivateBoosterMagnet();
 		}
 		if (_type == eBoosterType._eJetpact)
 		{
@@ -278,7 +278,7 @@ public class Game : MonoBehaviour
 
 	#region getsetMethods
 
-	public int GetColletedCoins()
+	public int GetCollectedCoins()
 	{
 		return _scrMainCharacter.GetCollectedCoins();
 	}

@@ -6,7 +6,7 @@ public class Magnetized : MonoBehaviour {
 
     private bool    _bEnable            = false;
     private bool    _bStartAnimation    = false;
-    private float   _fDisctance;
+    private float   _fDistance;
 
     private float   _fStartTime;
     private float   _fJourneyLength;
@@ -16,7 +16,7 @@ public class Magnetized : MonoBehaviour {
 
     private Animation _animation;
 
-    private float   _fDefaultDisctance  = 10.0f;
+    private float   _fDefaultDistance  = 10.0f;
     private float   _fSpeed             = 0.35f;
     
     void Start() {
@@ -44,8 +44,8 @@ public class Magnetized : MonoBehaviour {
     /// </summary>
     /// <returns></returns>
     bool CheckDistance() {
-        _fDisctance = Mathf.Sqrt((GetTargetPos() - this.transform.position).sqrMagnitude);
-        if (_fDisctance <= _fDefaultDisctance) {
+        _fDistance = Mathf.Sqrt((GetTargetPos() - this.transform.position).sqrMagnitude);
+        if (_fDistance <= _fDefaultDistance) {
             return true;
         }
 
@@ -137,8 +137,8 @@ public class Magnetized : MonoBehaviour {
     /// <returns></returns>
     private bool checkActivationDistance() {
         // расстояние от героя до данного обьекта
-        _fDisctance = Mathf.Sqrt((GetTargetPos() - this.transform.position).sqrMagnitude);
-        if (_scrMainCharacter.GetMagnetPower() >= _fDisctance)
+        _fDistance = Mathf.Sqrt((GetTargetPos() - this.transform.position).sqrMagnitude);
+        if (_scrMainCharacter.GetMagnetPower() >= _fDistance)
             return true;
         return false;
     }

@@ -11,7 +11,7 @@ public class Obstacle : MonoBehaviour
 {
 	public ObstacleComponents _components;
 	public CollisionDetection _collisionDetection;
-    public eAnimationName _eDetectColision;
+    public eAnimationName _eDetectCollision;
 	private bool _bBoxCollider;
 	private bool _bIsActive;
 	private tk2dSprite _tk2dSprite;
@@ -44,7 +44,7 @@ public class Obstacle : MonoBehaviour
 		_bIsActive = true;
 	}
 
-	public void Deacttivate()
+	public void Deactivate()
 	{
 		if (!_bIsActive)
 		{

@@ -89,7 +89,7 @@ public class Scene : MonoBehaviour
 	/// <summary>
 	/// invoked to show scene - with delay
 	/// </summary>	
-	public virtual void ShowWithDealey(float _fDelay)
+	public virtual void ShowWithDelay(float _fDelay)
 	{
 		//Show Log
 	    Util.WriteLog(GetType().ToString(), "Show()",
@@ -127,7 +127,7 @@ public class Scene : MonoBehaviour
 	/// <summary>
 	/// invoked to hide scene with delay
 	/// </summary>
-	public virtual void HideWithDealey(float _fDelay)
+	public virtual void HideWithDelay(float _fDelay)
 	{
 		//Hide Log
 		Util.WriteLog( GetType().ToString(), "Show()", 
@@ -292,7 +292,7 @@ public class Scene : MonoBehaviour
                 _av.SetShowDelay(_fShowTime);
 
 				//set new local time
-				_fShowTime += _av.GetShowAnimationLenght() + _fDelayOffset;
+				_fShowTime += _av.GetShowAnimationLength() + _fDelayOffset;
 			}
 		}
 
@@ -326,7 +326,7 @@ public class Scene : MonoBehaviour
                 _av.SetHideDelay(_fHideTime);
 
 				//set new local time
-				_fHideTime += _av.GetHideAnimationLenght() + _fDelayOffset;
+				_fHideTime += _av.GetHideAnimationLength() + _fDelayOffset;
 			}
 		}
 		else
@@ -341,7 +341,7 @@ public class Scene : MonoBehaviour
 				_av.SetHideDelay( _fHideTime );
 				
 				//set new local time
-				_fHideTime += _av.GetHideAnimationLenght() + _fDelayOffset;
+				_fHideTime += _av.GetHideAnimationLength() + _fDelayOffset;
             }
 		}
 	}
@@ -396,7 +396,7 @@ public class Scene : MonoBehaviour
 	/// <summary>
 	/// This method set offset to animation.
 	/// </summary>
-	public void SetElementAnimatnionOffset(float _fOffset)
+	public void SetElementAnimationOffset(float _fOffset)
 	{
 		this._fDelayOffset = _fOffset;
 	}

@@ -554,7 +554,7 @@ public class SequenceContainer : MonoBehaviour {
         sequenceController.LocalFree();
     }
 
-    public void Contiune()
+    public void Continue()
     {
         pause = false;
     }

@@ -157,7 +157,7 @@ public class SceneGame : Scene
 		_scrBtnSlide.Init();
 		_scrBtnFly	.Init();
 		
-		_components._scrBoosters.InitBoosterVies( this );
+		_components._scrBoosters.InitBoosterViews( this );
 		_components._scrSequenceContainer.Init();
 		_components._scrFlySequenceContainer.Init();
 		_components._scrObstacles.Init();
@@ -251,7 +251,7 @@ public class SceneGame : Scene
 
 	public			void			Continue()
 	{
-		_scrGame.Contine();
+		_scrGame.Continue();
 		bContinue = true;
 	
 		_bUpdateGame	= true;
@@ -573,9 +573,9 @@ public class SceneGame : Scene
 		_components._scrBoosters.ShowBoosterView( _type, _fTime );
 	}
 
-	public		void	Deacticate( eBoosterType type )
+	public		void	DeactivateBooster( eBoosterType type )
 	{
-		_scrGame.DectivateBooster( type );
+		_scrGame.DeactivateBooster( type );
 	}
 	
 	private		void	updateTest()
@@ -665,14 +665,14 @@ public class SceneGame : Scene
 	{
 		if	( _scrGame._scrSceneGame._appController.GetMusicController().IsEnableMusic() )
 		{
-			if( _iEarnedCoins != _scrGame.GetColletedCoins () )
+			if( _iEarnedCoins != _scrGame.GetCollectedCoins () )
 			{
 				_audioSource.Play();
 				_components._animCoins	.Play();
 				_components._getCoin	.Play();
 			}
 		}
-		_iEarnedCoins = _scrGame.GetColletedCoins ();
+		_iEarnedCoins = _scrGame.GetCollectedCoins ();
 		_fntEarnedCoins.Text	= _iEarnedCoins.ToString();
 	}
 	
@@ -737,8 +737,8 @@ public class SceneGame : Scene
 		_components._scrFly					.StopFly		() ;
 		_components._scrFlySequenceContainer.StopThis		() ;
 		_components._scrFlySequenceContainer.StopSequences	() ;
-		_components._scrSequenceContainer	.Contiune		() ;
-		_components._goSceneDecors			.Countinue		() ;
+		_components._scrSequenceContainer	.Continue		() ;
+		_components._goSceneDecors			.Continue		() ;
 		
 		_scrGame							.StopFly		() ;
 
@@ -757,8 +757,8 @@ public class SceneGame : Scene
 		_components._scrFly					.StopFlyImmediate() ;
 		_components._scrFlySequenceContainer.StopThis		() ;
 		_components._scrFlySequenceContainer.StopSequences	() ;
-		_components._scrSequenceContainer	.Contiune		() ;
-		_components._goSceneDecors			.Countinue		() ;
+		_components._scrSequenceContainer	.Continue		() ;
+		_components._goSceneDecors			.Continue		() ;
 		
 		_scrGame							.StopFly		() ;
 
@@ -773,14 +773,14 @@ public class SceneGame : Scene
 		return _components._scrFly.FallInProgress();
 	}
 	
-	public	override void		ShowWithDealey	( float _fDelay )
+	public	override void		ShowWithDelay	( float _fDelay )
 	{
 		if ( !_bGamePaused )
 			ReloadLevels();
 		
 		
 		gameOver = false;
-		base.ShowWithDealey(_fDelay);
+		base.ShowWithDelay(_fDelay);
 		StartCoroutine(WaitThis( _fDelay ));
 		StartCoroutine( ResumeDelay() );
 	}

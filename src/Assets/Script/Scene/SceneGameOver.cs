@@ -40,9 +40,9 @@ public class SceneGameOver : Scene
 	}
 	// }]
 	
-	public override void	ShowWithDealey	( float _fDelay )
+	public override void	ShowWithDelay	( float _fDelay )
 	{
-		base.ShowWithDealey( _fDelay );
+		base.ShowWithDelay( _fDelay );
 	}
 	
 	public 	override void		Show()

@@ -85,12 +85,12 @@ public class SceneGamePause : Scene
 	
 	// [{ overrides
 	
-	public override void	ShowWithDealey	( float _fDelay	)
+	public override void	ShowWithDelay	( float _fDelay	)
 	{
 		SetTexts();
 		SetAchievements();
 		_components._scrBtnMusic.ChangeButtonMusicSprite(_appController.GetMusicController().IsEnableMusic());
-		base.ShowWithDealey( _fDelay );
+		base.ShowWithDelay( _fDelay );
 	}
 
 	private void		 SetAchievements()

@@ -72,9 +72,9 @@ public class SceneInfo : Scene
 		_scrFntInst	.Text		= 	_appController.GetConfigTexts().getString		( 6		);
 	}
 
-	public override void	ShowWithDealey	( float _fDelay )
+	public override void	ShowWithDelay	( float _fDelay )
 	{
-		base.ShowWithDealey( _fDelay );
+		base.ShowWithDelay( _fDelay );
 	}
 	
 	public 	override void		Show()

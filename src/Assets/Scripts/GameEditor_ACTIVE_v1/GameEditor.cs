@@ -13,7 +13,7 @@ public class GameEditor : MonoBehaviour {
     public EditorComponents _components;
     public eObjectInputState _eInputState;
 
-    private bool _bControllsTouch           = false;
+    private bool _bControlsTouch           = false;
     private AppConfig _configApp;
     private LevelConfig _configLevel;
     private GameConfig _configGame;
@@ -44,7 +44,7 @@ public class GameEditor : MonoBehaviour {
     /// </summary>
     void initInputType() {
         // проверка в какой системе мы запустили приложение
-        _bControllsTouch = (Application.platform == RuntimePlatform.WindowsPlayer ||
+        _bControlsTouch = (Application.platform == RuntimePlatform.WindowsPlayer ||
                      Application.platform == RuntimePlatform.WindowsEditor ||
                      Application.platform == RuntimePlatform.WindowsWebPlayer ||
                      Application.platform == RuntimePlatform.OSXEditor ||
@@ -52,7 +52,7 @@ public class GameEditor : MonoBehaviour {
                      Application.platform == RuntimePlatform.OSXWebPlayer ||
                      Application.platform == RuntimePlatform.LinuxPlayer ||
                      Application.platform == RuntimePlatform.WebGLPlayer);
-        _bControllsTouch = !_bControllsTouch;
+        _bControlsTouch = !_bControlsTouch;
     }
 
     /// <summary>
@@ -60,7 +60,7 @@ public class GameEditor : MonoBehaviour {
     /// </summary>
     void updateControls() {
         updateKeyboard();
-        if (_bControllsTouch) {
+        if (_bControlsTouch) {
             if (!updateTouch()) {
                 updateMouse();
             }

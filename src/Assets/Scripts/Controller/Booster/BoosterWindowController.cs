@@ -25,18 +25,18 @@ public class BoosterWindowController : MonoBehaviour {
   private bool _bUpdateHide;
   private float _fElapsedTime;
   private float _fTotalTime;
-  private float _fActualLenght;
+  private float _fActualLength;
   private Animation _animation;
   private Vector2 _v2ProgressDimensions;
   private tk2dSprite _tk2dSprBoosterIcon;
-  private tk2dTiledSprite _tk2dTiledActivarion;
+  private tk2dTiledSprite _tk2dTiledActivation;
   private SceneGame _scrGame;
   private Action _action;
   private Vector3 _v3StartPos;
   private Vector3 _v3EndPos;
   private float _fDistance;
   private float _fDefaultHeight = 34f;
-  private float _fDefaultLenght = 114f;
+  private float _fDefaultLength = 114f;
 
   public void Init(SceneGame _game) {
     _scrGame = _game;
@@ -47,13 +47,13 @@ public class BoosterWindowController : MonoBehaviour {
     private void initVars() {
     _fElapsedTime = 0f;
     _fTotalTime = 0f;
-    _fActualLenght = _fDefaultLenght;
+    _fActualLength = _fDefaultLength;
   }
 
   private void initComponents() {
     _animation = GetComponent<Animation>();
     _tk2dSprBoosterIcon = _components._goSprBoosterIcon.GetComponent<tk2dSprite>();
-    _tk2dTiledActivarion = _components._goSprProgress.GetComponent<tk2dTiledSprite>();
+    _tk2dTiledActivation = _components._goSprProgress.GetComponent<tk2dTiledSprite>();
   }
 
     private void Update() {
@@ -73,11 +73,11 @@ public class BoosterWindowController : MonoBehaviour {
         if(_fTotalTime > _fElapsedTime) {
             _fElapsedTime += Time.deltaTime;
 
-            if(getActualLenght() > _fDefaultLenght) {
-                _fDefaultLenght = getActualLenght();
+            if(getActualLength() > _fDefaultLength) {
+                _fDefaultLength = getActualLength();
             }
 
-            _tk2dTiledActivarion.dimensions = new Vector2(getActualLenght(), _fDefaultHeight);
+            _tk2dTiledActivation.dimensions = new Vector2(getActualLength(), _fDefaultHeight);
         } else {
             _bEnable = false;
             _bUpdateMove = false;
@@ -86,12 +86,12 @@ public class BoosterWindowController : MonoBehaviour {
         }
     }
 
-    private float getActualLenght() {
-        return _fDefaultLenght - (_fDefaultLenght / _fTotalTime) * _fElapsedTime;
+    private float getActualLength() {
+        return _fDefaultLength - (_fDefaultLength / _fTotalTime) * _fElapsedTime;
     }
 
     public void SetWindowProperty(eBoosterType _type, float _fDuration) {
-        _fActualLenght = _fDefaultLenght;
+        _fActualLength = _fDefaultLength;
         _fTotalTime = _fDuration;
 
         setBoosterIcon(_type);
@@ -129,12 +129,12 @@ public class BoosterWindowController : MonoBehaviour {
     }
 
     public void Show(float _fDuration) {
-        _fActualLenght = _fDefaultLenght;
+        _fActualLength = _fDefaultLength;
 
         _fElapsedTime = 0f;
 
         _fTotalTime = _fDuration;
-        _tk2dTiledActivarion.dimensions = new Vector2(_fDefaultLenght, _fDefaultHeight);
+        _tk2dTiledActivation.dimensions = new Vector2(_fDefaultLength, _fDefaultHeight);
 
         _v3StartPos = transform.position;
         _fDistance = Vector3.Distance(_v3StartPos, _v3EndPos);
@@ -232,7 +232,7 @@ public class BoosterWindowController : MonoBehaviour {
         _fElapsedTime = _fTotalTime;
         _fTotalTime = 0f;
 
-        _fActualLenght = _fDefaultLenght;
+        _fActualLength = _fDefaultLength;
 
         _bUpdateMove = false;
         _bUpdateShow = false;

@@ -533,12 +533,12 @@ public class SceneShop : Scene
 			_components._scrAchievementController.Reload();
 		}
 
-		public override void ShowWithDealey(float _fDelay)
+		public override void ShowWithDelay(float _fDelay)
 		{
 			QuickFix.instance.reloadBtnSounds();
 			_components._scrAchievementController.Reload();
 			reloadBuyButtons();
-			base.ShowWithDealey (_fDelay);
+			base.ShowWithDelay (_fDelay);
 		}
 
 		public override void Show()
@@ -881,12 +881,12 @@ public class AudioVideoComponent : MonoBehaviour
 
 	#region get set
 
-		public float GetShowAnimationLenght()
+		public float GetShowAnimationLength()
 		{
 			return _animations._acShow.length;
 		}
 
-		public float GetHideAnimationLenght()
+		public float GetHideAnimationLength()
 		{
 			return _animations._acHide.length;
 		}

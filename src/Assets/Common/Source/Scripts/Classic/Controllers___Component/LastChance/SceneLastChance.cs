@@ -130,12 +130,12 @@ public class SceneLastChance : Scene
 		}
 	}
 
-	public override void ShowWithDealey(float _fDelay)
+	public override void ShowWithDelay(float _fDelay)
 	{
 		SetSceneProperty();
 		SetTexts();
 
-		base.ShowWithDealey(_fDelay);
+		base.ShowWithDelay(_fDelay);
 		StartCoroutine(WaitForTimer());
 	}
 

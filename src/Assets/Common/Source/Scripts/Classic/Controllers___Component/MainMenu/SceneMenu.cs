@@ -243,13 +243,13 @@ public class SceneMenu : Scene
         }
     }
 
-    public override void ShowWithDealey(float _fDelay)
+    public override void ShowWithDelay(float _fDelay)
 	{
         _components._goCharacter.SetActive(true);
 
         reload();
 
-		base.ShowWithDealey(_fDelay);
+		base.ShowWithDelay(_fDelay);
 
         if (_bFirstStart)
         {

@@ -211,9 +211,7 @@ public class FlySequenceContainer : MonoBehaviour
 
         public string GetRandomName()
         {
-            string sValue = string.Empty;
-            sValue = NamesTier1[Random.Range(0, NamesTier1.Length)];
-            return sValue;
+            return NamesTier1[Random.Range(0, NamesTier1.Length)];
         }
 
         public void Update()

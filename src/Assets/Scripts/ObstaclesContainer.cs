@@ -226,7 +226,7 @@ public class ObstaclesContainer : MonoBehaviour {
 			temp.GameObject.transform.position = 
 				new Vector3
 				(
-					((Transform)temp.TransformStart).transform.position.x
+					temp.TransformStart.transform.position.x
 					,temp.GameObject.transform.position.y
 					,temp.GameObject.transform.position.z > 0 ? temp.GameObject.transform.position.z : temp.GameObject.transform.position.z
 				 );
@@ -266,7 +266,7 @@ public class ObstaclesContainer : MonoBehaviour {
 				temp.GameObject.transform.position = 
 					new Vector3
 					(
-						((Transform)temp.TransformStart).transform.position.x
+						temp.TransformStart.transform.position.x
 						,temp.GameObject.transform.position.y
 						,temp.GameObject.transform.position.z > 0 ? temp.GameObject.transform.position.z : temp.GameObject.transform.position.z
 					 );

@@ -197,7 +197,7 @@ public class SequenceContainer : MonoBehaviour {
             bool bIsUsed = true;
             while (Cache.Count > 0 && bIsUsed)
             {
-                temp = (SequenceData)Cache.Dequeue();
+                temp = Cache.Dequeue();
 
                 if (name.Equals(temp.Name))
                 {
@@ -361,7 +361,7 @@ public class SequenceContainer : MonoBehaviour {
             SequenceData temp = null;
             while (DefaultCache.Count > 0)
             {
-                temp = (SequenceData)DefaultCache.Dequeue();
+                temp = DefaultCache.Dequeue();
                 temp.bOut = true;
                 temp.bNextSequence = false;
                 temp.ResetChecker();
@@ -386,7 +386,7 @@ public class SequenceContainer : MonoBehaviour {
             SequenceData temp = null;
             while (DefaultCache.Count > 0)
             {
-                temp = (SequenceData)DefaultCache.Dequeue();
+                temp = DefaultCache.Dequeue();
                 temp.bOut = true;
                 temp.bNextSequence = false;
                 temp.ResetChecker();

@@ -16,7 +16,7 @@ public class SunMove : MonoBehaviour {
   void Update()
   {
     Vector3 center = (v3SunrisePos.position + v3SunsetPos.position) * fCenter;
-    center -= new Vector3(00, 1, 0);
+    center -= new Vector3(0, 1, 0);
     Vector3 riseRelCenter = v3SunrisePos.position - center;
     Vector3 setRelCenter = v3SunsetPos.position - center;
     float fracComplete = (Time.time - startTime) / journeyTime;

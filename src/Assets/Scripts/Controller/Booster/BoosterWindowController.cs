@@ -5,7 +5,7 @@ public class BoosterWindowComponents {
   [Header("Window Sprites")]
   public GameObject _goSprBoosterIcon;
   public GameObject _goSprProgress;
-  [Header("Window Animtino Clips")]
+  [Header("Window Animation Clips")]
   public AnimationClip _animClipShow;
   public AnimationClip _animClipHide;
   public Vector3 _v3DefaultEndPos;

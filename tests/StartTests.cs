@@ -6,7 +6,7 @@ public class StartTests
 	[Fact]
 	public void TheGameStartsOnTheMenuWithTheSavedCoins()
 	{
-		Player p = new Player(() => { Data.SaveCoins(120); Data.SaveDistane(35.5f); });
+		Player p = new Player(() => { Data.SaveCoins(120); Data.SaveDistance(35.5f); });
 		Assert.DoesNotContain("button: BtnPlay", p.Type("wait 0.7", "show"));   // the intro: the menu moves, then the elements show
 		Assert.True(GameObject.Find("1.SceneMenu").transform.position.y < 0f);
 		Assert.Contains("CharacterSkeleton: skin boy_normal, animation buchnutie", p.Type("wait 0.5", "show"));   // the character falls

@@ -121,7 +121,7 @@ public class TemplateTests
 		_world.SetObstacles(ObstacleDiff._eMedium, _medium);
 		_world.SetObstacles(ObstacleDiff._eHard, _hard);
 
-		FieldInfo _distance = typeof(SceneGame).GetField("_iTravelDistance", BindingFlags.Instance | BindingFlags.NonPublic);
+		FieldInfo _distance = typeof(SceneGame).GetField("_fTravelDistance", BindingFlags.Instance | BindingFlags.NonPublic);
 		Func<float, Obstacle> at = d => { _distance.SetValue(_game._scrSceneGame, d); return _world.getObstacleByDistance(); };
 		Assert.Contains(at(10f).gameObject, _easy);
 		Assert.Contains(at(45f).gameObject, _medium);

@@ -100,10 +100,10 @@ public class AppController : MonoBehaviour
 	public IEnumerator PauseInput(float _fDelay)
 	{
 		_bEnableInput = !_bEnableInput;
-		_scrControllerButtons.SetEnableInput(!_bEnableInput);
+		_scrControllerButtons.SetInputPaused(!_bEnableInput);
 		yield return new WaitForSeconds(_fDelay);
 		_bEnableInput = !_bEnableInput;
-		_scrControllerButtons.SetEnableInput(!_bEnableInput);
+		_scrControllerButtons.SetInputPaused(!_bEnableInput);
 	}
 
 	public bool IsEnableMusic()

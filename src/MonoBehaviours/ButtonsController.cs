@@ -6,7 +6,7 @@ public class ButtonsController : MonoBehaviour
 	public static Button lastPressedBtn = null;
 	public static Button lastReleasedBtn = null;
 	private AppController	_appController;
-	public bool _bEnableInput = false;
+	public bool _bInputPaused = false;
 	public static bool blockClick = false;
 
 	public void Init(AppController _AppController)
@@ -19,19 +19,19 @@ public class ButtonsController : MonoBehaviour
 		_appController = _AppController;
 	}
 
-	public void SetEnableInput(bool _bEnable)
+	public void SetInputPaused(bool _bPaused)
 	{
-		_bEnableInput = _bEnable;
+		_bInputPaused = _bPaused;
 	}
 
-	public bool IsEnableInput()
+	public bool IsInputPaused()
 	{
-		return _bEnableInput;
+		return _bInputPaused;
 	}
 
 	public void ButtonPressed(tk2dUIItem _item)
 	{
-		if(IsEnableInput())
+		if(IsInputPaused())
 			return;
 
 		Button button = _item.GetComponent<Button>();
@@ -60,7 +60,7 @@ public class ButtonsController : MonoBehaviour
 
 	public void ButtonReleased(tk2dUIItem _item)
 	{
-		if(IsEnableInput())
+		if(IsInputPaused())
 			return;
 
 		Button button = _item.GetComponent<Button>();
@@ -77,7 +77,7 @@ public class ButtonsController : MonoBehaviour
 
 	public void ButtonClicked(tk2dUIItem _item)
 	{
-		if(IsEnableInput())
+		if(IsInputPaused())
 			return;
 
 		Button button = _item.gameObject.GetComponent<Button>();
@@ -87,7 +87,7 @@ public class ButtonsController : MonoBehaviour
 
 	public void ButtonSwitchMusic(tk2dUIItem _item)
 	{
-		if(IsEnableInput())
+		if(IsInputPaused())
 			return;
 
 		Debug.Log("Switch music");
@@ -97,7 +97,7 @@ public class ButtonsController : MonoBehaviour
 
 	public void ButtonSetSceneShop()
 	{
-		if(IsEnableInput() || blockClick)
+		if(IsInputPaused() || blockClick)
 			return;
 
 		_appController.GetSceneController().SetSceneShop();
@@ -105,7 +105,7 @@ public class ButtonsController : MonoBehaviour
 
 	public void ButtonSetSceneAchievements()
 	{
-		if(IsEnableInput() || blockClick)
+		if(IsInputPaused() || blockClick)
 			return;
 
 		_appController.GetSceneController().SetSceneAchievements();
@@ -113,7 +113,7 @@ public class ButtonsController : MonoBehaviour
 
 	public void ButtonSetSceneInstruction()
 	{
-		if(IsEnableInput() || blockClick)
+		if(IsInputPaused() || blockClick)
 			return;
 
 		_appController.GetSceneController().SetSceneInstructions();
@@ -121,7 +121,7 @@ public class ButtonsController : MonoBehaviour
 
 	public void ButtonSwitchOffersBoosters()
 	{
-		if(IsEnableInput() || blockClick)
+		if(IsInputPaused() || blockClick)
 			return;
 
 		_appController.GetSceneController().SceneShopShowBoosters();
@@ -129,7 +129,7 @@ public class ButtonsController : MonoBehaviour
 
 	public void ButtonSwitchOffersSkins()
 	{
-		if(IsEnableInput() || blockClick)
+		if(IsInputPaused() || blockClick)
 			return;
 
 		_appController.GetSceneController().SceneShopShowSkins();
@@ -137,7 +137,7 @@ public class ButtonsController : MonoBehaviour
 
 	public void ButtonSelectOrBuyCharacter(tk2dUIItem _item)
 	{
-		if(IsEnableInput())
+		if(IsInputPaused())
 			return;
 
 		ButtonCharacter button = _item.GetComponent<ButtonCharacter>();
@@ -185,7 +185,7 @@ public class ButtonsController : MonoBehaviour
 
 	public void ButtonUpgradeBoosterJetpack(tk2dUIItem _item)
 	{
-		if(IsEnableInput())
+		if(IsInputPaused())
 			return;
 
 		_appController.GetSceneController().SceneShopBuyBoosterJetpack();
@@ -193,7 +193,7 @@ public class ButtonsController : MonoBehaviour
 
 	public void ButtonUpgradeBoosterMultiplicator(tk2dUIItem _item)
 	{
-		if(IsEnableInput())
+		if(IsInputPaused())
 			return;
 
 		_appController.GetSceneController().SceneShopBuyBoosterMultiplicator();
@@ -201,7 +201,7 @@ public class ButtonsController : MonoBehaviour
 
 	public void ButtonUpgradeBoosterMagnet(tk2dUIItem _item)
 	{
-		if(IsEnableInput())
+		if(IsInputPaused())
 			return;
 
 		_appController.GetSceneController().SceneShopBuyBoosterMagnet();
@@ -209,20 +209,20 @@ public class ButtonsController : MonoBehaviour
 
 	public void ButtonClaimReward(tk2dUIItem _item)
 	{
-		if(IsEnableInput())
+		if(IsInputPaused())
 			return;
 
-		Achievement achievemet = _item.transform.parent.GetComponent<Achievement>();
+		Achievement achievement = _item.transform.parent.GetComponent<Achievement>();
 
-		if(!achievemet.IsEnable())
+		if(!achievement.IsEnable())
 			return;
 
 		Button button = _item.transform.GetComponent<Button>();
 
 		button.Clicked(_appController.IsEnableMusic());
 
-		Data.SaveAchievementGone((int)achievemet.GetType());
-		Data.SaveCoins(Data.LoadCoins() + achievemet.GetReward());
+		Data.SaveAchievementGone((int)achievement.GetType());
+		Data.SaveCoins(Data.LoadCoins() + achievement.GetReward());
 
 		_appController.GetSceneController().ReloadCoinsAch();
 	}
@@ -256,7 +256,7 @@ public class ButtonsController : MonoBehaviour
 
 	public void ButtonPlay()
 	{
-		if(IsEnableInput() || blockClick)
+		if(IsInputPaused() || blockClick)
 			return;
 
 		_appController.GetSceneController().SetSceneGame();
@@ -264,7 +264,7 @@ public class ButtonsController : MonoBehaviour
 
 	public void ButtonBack()
 	{
-		if(IsEnableInput())
+		if(IsInputPaused())
 			return;
 
 		Debug.Log("Btn back");
@@ -273,7 +273,7 @@ public class ButtonsController : MonoBehaviour
 
 	public void ButtonHome()
 	{
-		if(IsEnableInput() || blockClick)
+		if(IsInputPaused() || blockClick)
 			return;
 
 		SceneGame._bGamePaused = false;
@@ -287,7 +287,7 @@ public class ButtonsController : MonoBehaviour
 	
 	public void BackButton()
 	{
-		if(IsEnableInput())
+		if(IsInputPaused())
 			return;
 			
 		if(Input.GetKeyDown(KeyCode.Escape))

@@ -131,7 +131,7 @@ public class ScenesController : MonoBehaviour
 
 	void setBackScene()
 	{
-		setPrewiousScene();
+		setPreviousScene();
 	}
 
 	public void SetSceneShop()
@@ -141,12 +141,12 @@ public class ScenesController : MonoBehaviour
 
 	public void SceneShopShowBoosters()
 	{
-		_scrSceneShop.ShowOffesBoosters();
+		_scrSceneShop.ShowOffersBoosters();
 	}
 
 	public void SceneShopShowSkins()
 	{
-		_scrSceneShop.ShowOffesSkins();
+		_scrSceneShop.ShowOffersSkins();
 	}
 
 	public bool SceneShopBuyBoosterJetpack()
@@ -203,7 +203,7 @@ public class ScenesController : MonoBehaviour
 
 	public bool IsSceneAchievementEnable()
 	{
-		return _scrSceneAchievements.IsSomeAchievemetEnable();
+		return _scrSceneAchievements.IsSomeAchievementEnable();
 	}
 
 	public bool PossibleToBuy()
@@ -230,7 +230,7 @@ public class ScenesController : MonoBehaviour
 		else return _scrSceneMenu;
 	}
 
-	void setPrewiousScene()
+	void setPreviousScene()
 	{
 		if(_scrSceneActual.GetParentScene() != eScenes._eSceneEmpty)
 		{
@@ -347,7 +347,7 @@ public class ScenesController : MonoBehaviour
 	public void BuyContinue()
 	{
 		SetActualScene(eScenes._eSceneGame, _scrSceneGame, _scrSceneActual);
-		_scrSceneGame.BuyContiune();
+		_scrSceneGame.BuyContinue();
 		
 	}
 

@@ -42,8 +42,8 @@ public class TextConfig : MonoBehaviour
 
     public const int _TEXT_A_RUN_X_METERS = 28;
     public const int _TEXT_A_CLAIM_X_COINS = 29;
-    public const int _TEXT_A_GLAIM_X_COINS = 30;
-    public const int _TEXT_A_GLAIM_X_COINS_ONE_RUN = 31;
+    public const int _TEXT_A_GAIN_X_COINS = 30;
+    public const int _TEXT_A_GAIN_X_COINS_ONE_RUN = 31;
     public const int _TEXT_A_RUN_X_PIPES = 32;
     public const int _TEXT_A_RUN_X_TRAINS = 33;
     public const int _TEXT_A_JUMP_X_OBSTACLES = 34;
@@ -53,7 +53,7 @@ public class TextConfig : MonoBehaviour
     public const int _TEXT_A_GET_X_BONUS_LEVEL = 38;
     public const int _TEXT_A_BANG_X_TO_HEAD = 39;
     public const int _TEXT_A_TRIP_X_TIMES = 40;
-    public const int _TEXT_A_SPEND_X_TIMES = 41;
+    public const int _TEXT_A_SPEND_X_COINS = 41;
     public const int _TEXT_A_BUY_ALL_UPGRADES = 42;
     public const int _TEXT_A_BUY_ALL_SKINS = 43;
     public const int _TEXT_A_COLLECT_DASH = 44;
@@ -66,7 +66,7 @@ public class TextConfig : MonoBehaviour
     public const int _TEXT_A_BANG_TO_HEAD_10_SEC = 51;
     public const int _TEXT_A_TRIP_10_SEC = 52;
     public const int _TEXT_A_CONTINUE_RUN = 53;
-    public const int _TEXT_A_CONTIUNE_RUN_X_TIMES = 54;
+    public const int _TEXT_A_CONTINUE_RUN_X_TIMES = 54;
     public const int _TEXT_A_UPGRADE_MAGNET = 55;
     public const int _TEXT_A_UPGRADE_JETPACK = 56;
     public const int _TEXT_A_UPGRADE_MULTIPLICATOR = 57;
@@ -75,12 +75,12 @@ public class TextConfig : MonoBehaviour
     public const int _TEXT_A_COLLECT_MYSTERY_BOX = 60;
     public const int _TEXT_A_JUMP_20_OBSTACLES = 61;
     public const int _TEXT_A_RUN_200_METERS = 62;
-    public const int _TEXT_A_GLAIM_150_COINS_ONE_RUN = 63;
+    public const int _TEXT_A_GAIN_150_COINS_ONE_RUN = 63;
 
     public const int _TEXT_A_P_RUN_X_METERS = 64;
     public const int _TEXT_A_P_CLAIM_X_COINS = 65;
-    public const int _TEXT_A_P_GLAIM_X_COINS = 66;
-    public const int _TEXT_A_P_GLAIM_X_COINS_ONE_RUN = 67;
+    public const int _TEXT_A_P_GAIN_X_COINS = 66;
+    public const int _TEXT_A_P_GAIN_X_COINS_ONE_RUN = 67;
     public const int _TEXT_A_P_RUN_X_PIPES = 68;
     public const int _TEXT_A_P_RUN_X_TRAINS = 69;
     public const int _TEXT_A_P_JUMP_X_OBSTACLES = 70;
@@ -90,7 +90,7 @@ public class TextConfig : MonoBehaviour
     public const int _TEXT_A_P_GET_X_BONUS_LEVEL = 74;
     public const int _TEXT_A_P_BANG_X_TO_HEAD = 75;
     public const int _TEXT_A_P_TRIP_X_TIMES = 76;
-    public const int _TEXT_A_P_SPEND_X_TIMES = 77;
+    public const int _TEXT_A_P_SPEND_X_COINS = 77;
     public const int _TEXT_A_P_BUY_ALL_UPGRADES = 78;
     public const int _TEXT_A_P_BUY_ALL_SKINS = 79;
     public const int _TEXT_A_P_COLLECT_DASH = 80;
@@ -103,7 +103,7 @@ public class TextConfig : MonoBehaviour
     public const int _TEXT_A_P_BANG_TO_HEAD_10_SEC = 87;
     public const int _TEXT_A_P_TRIP_10_SEC = 88;
     public const int _TEXT_A_P_CONTINUE_RUN = 89;
-    public const int _TEXT_A_P_CONTIUNE_RUN_X_TIMES = 90;
+    public const int _TEXT_A_P_CONTINUE_RUN_X_TIMES = 90;
     public const int _TEXT_A_P_UPGRADE_MAGNET = 91;
     public const int _TEXT_A_P_UPGRADE_JETPACK = 92;
     public const int _TEXT_A_P_UPGRADE_MULTIPLICATOR = 93;
@@ -112,7 +112,7 @@ public class TextConfig : MonoBehaviour
     public const int _TEXT_A_P_COLLECT_MYSTERY_BOX = 96;
     public const int _TEXT_A_P_JUMP_20_OBSTACLES = 97;
     public const int _TEXT_A_P_RUN_200_METERS = 98;
-    public const int _TEXT_A_P_GLAIM_150_COINS_ONE_RUN = 99;
+    public const int _TEXT_A_P_GAIN_150_COINS_ONE_RUN = 99;
     public const int _TEXT_LAST_CHANCE = 100;
 
 
@@ -203,8 +203,8 @@ public class TextConfig : MonoBehaviour
             _sAllTexts[i, _TEXT_POINTS] = _configTexts._sPoints[i];
             _sAllTexts[i, _TEXT_A_RUN_X_METERS] = _configTexts._sRunXmeters[i];
             _sAllTexts[i, _TEXT_A_CLAIM_X_COINS] = _configTexts._sClaimXcoins[i];
-            _sAllTexts[i, _TEXT_A_GLAIM_X_COINS] = _configTexts._sGaimXcoins[i];
-            _sAllTexts[i, _TEXT_A_GLAIM_X_COINS_ONE_RUN] = _configTexts._sGaimXcoinsInOneRun[i];
+            _sAllTexts[i, _TEXT_A_GAIN_X_COINS] = _configTexts._sGaimXcoins[i];
+            _sAllTexts[i, _TEXT_A_GAIN_X_COINS_ONE_RUN] = _configTexts._sGaimXcoinsInOneRun[i];
             _sAllTexts[i, _TEXT_A_RUN_X_PIPES] = _configTexts._sRunXpipes[i];
             _sAllTexts[i, _TEXT_A_RUN_X_TRAINS] = _configTexts._sRunXtrains[i];
             _sAllTexts[i, _TEXT_A_JUMP_X_OBSTACLES] = _configTexts._sJumpXobstacles[i];
@@ -214,7 +214,7 @@ public class TextConfig : MonoBehaviour
             _sAllTexts[i, _TEXT_A_GET_X_BONUS_LEVEL] = _configTexts._sGetXbonusLevel[i];
             _sAllTexts[i, _TEXT_A_BANG_X_TO_HEAD] = _configTexts._sBangXtoHead[i];
             _sAllTexts[i, _TEXT_A_TRIP_X_TIMES] = _configTexts._sTripXtimes[i];
-            _sAllTexts[i, _TEXT_A_SPEND_X_TIMES] = _configTexts._sSpendXcoins[i];
+            _sAllTexts[i, _TEXT_A_SPEND_X_COINS] = _configTexts._sSpendXcoins[i];
             _sAllTexts[i, _TEXT_A_BUY_ALL_UPGRADES] = _configTexts._sBuyAllUpgrades[i];
             _sAllTexts[i, _TEXT_A_BUY_ALL_SKINS] = _configTexts._sBuyAllSkins[i];
             _sAllTexts[i, _TEXT_A_COLLECT_DASH] = _configTexts._sCollectDash[i];
@@ -227,7 +227,7 @@ public class TextConfig : MonoBehaviour
             _sAllTexts[i, _TEXT_A_BANG_TO_HEAD_10_SEC] = _configTexts._sBangToHeadFirst10sec[i];
             _sAllTexts[i, _TEXT_A_TRIP_10_SEC] = _configTexts._sTripFirst10sec[i];
             _sAllTexts[i, _TEXT_A_CONTINUE_RUN] = _configTexts._sContinueRun[i];
-            _sAllTexts[i, _TEXT_A_CONTIUNE_RUN_X_TIMES] = _configTexts._sContiunueRunXtimes[i];
+            _sAllTexts[i, _TEXT_A_CONTINUE_RUN_X_TIMES] = _configTexts._sContiunueRunXtimes[i];
             _sAllTexts[i, _TEXT_A_UPGRADE_JETPACK] = _configTexts._sUpgradeJetPack[i];
             _sAllTexts[i, _TEXT_A_UPGRADE_MAGNET] = _configTexts._sUpgradeMagnet[i];
             _sAllTexts[i, _TEXT_A_UPGRADE_MULTIPLICATOR] = _configTexts._sUpgradeMultiplicator[i];
@@ -236,11 +236,11 @@ public class TextConfig : MonoBehaviour
             _sAllTexts[i, _TEXT_A_COLLECT_MYSTERY_BOX] = _configTexts._sCollectMysteryBox[i];      
             _sAllTexts[i, _TEXT_A_JUMP_20_OBSTACLES] = _configTexts._sJumpXobstacles[i];
             _sAllTexts[i, _TEXT_A_RUN_200_METERS] = _configTexts._sRunXmeters[i];
-            _sAllTexts[i, _TEXT_A_GLAIM_150_COINS_ONE_RUN] = _configTexts._sGaimXcoinsInOneRun[i];
+            _sAllTexts[i, _TEXT_A_GAIN_150_COINS_ONE_RUN] = _configTexts._sGaimXcoinsInOneRun[i];
             _sAllTexts[i, _TEXT_A_P_RUN_X_METERS] = _configTexts._sRunXmeters_Pause[i];
             _sAllTexts[i, _TEXT_A_P_CLAIM_X_COINS] = _configTexts._sClaimXcoins_Pause[i];
-            _sAllTexts[i, _TEXT_A_P_GLAIM_X_COINS] = _configTexts._sGaimXcoins_Pause[i];
-            _sAllTexts[i, _TEXT_A_P_GLAIM_X_COINS_ONE_RUN] = _configTexts._sGaimXcoinsInOneRun_Pause[i];
+            _sAllTexts[i, _TEXT_A_P_GAIN_X_COINS] = _configTexts._sGaimXcoins_Pause[i];
+            _sAllTexts[i, _TEXT_A_P_GAIN_X_COINS_ONE_RUN] = _configTexts._sGaimXcoinsInOneRun_Pause[i];
             _sAllTexts[i, _TEXT_A_P_RUN_X_PIPES] = _configTexts._sRunXpipes_Pause[i];
             _sAllTexts[i, _TEXT_A_P_RUN_X_TRAINS] = _configTexts._sRunXtrains_Pause[i];
             _sAllTexts[i, _TEXT_A_P_JUMP_X_OBSTACLES] = _configTexts._sJumpXobstacles_Pause[i];
@@ -250,7 +250,7 @@ public class TextConfig : MonoBehaviour
             _sAllTexts[i, _TEXT_A_P_GET_X_BONUS_LEVEL] = _configTexts._sGetXbonusLevel_Pause[i];
             _sAllTexts[i, _TEXT_A_P_BANG_X_TO_HEAD] = _configTexts._sBangXtoHead_Pause[i];
             _sAllTexts[i, _TEXT_A_P_TRIP_X_TIMES] = _configTexts._sTripXtimes_Pause[i];
-            _sAllTexts[i, _TEXT_A_P_SPEND_X_TIMES] = _configTexts._sSpendXcoins_Pause[i];
+            _sAllTexts[i, _TEXT_A_P_SPEND_X_COINS] = _configTexts._sSpendXcoins_Pause[i];
             _sAllTexts[i, _TEXT_A_P_BUY_ALL_UPGRADES] = _configTexts._sBuyAllUpgrades_Pause[i];
             _sAllTexts[i, _TEXT_A_P_BUY_ALL_SKINS] = _configTexts._sBuyAllSkins_Pause[i];
             _sAllTexts[i, _TEXT_A_P_COLLECT_DASH] = _configTexts._sCollectDash_Pause[i];
@@ -263,7 +263,7 @@ public class TextConfig : MonoBehaviour
             _sAllTexts[i, _TEXT_A_P_BANG_TO_HEAD_10_SEC] = _configTexts._sBangToHeadFirst10sec_Pause[i];
             _sAllTexts[i, _TEXT_A_P_TRIP_10_SEC] = _configTexts._sTripFirst10sec_Pause[i];
             _sAllTexts[i, _TEXT_A_P_CONTINUE_RUN] = _configTexts._sContinueRun_Pause[i];
-            _sAllTexts[i, _TEXT_A_P_CONTIUNE_RUN_X_TIMES] = _configTexts._sContiunueRunXtimes_Pause[i];
+            _sAllTexts[i, _TEXT_A_P_CONTINUE_RUN_X_TIMES] = _configTexts._sContiunueRunXtimes_Pause[i];
             _sAllTexts[i, _TEXT_A_P_UPGRADE_JETPACK] = _configTexts._sUpgradeJetPack_Pause[i];
             _sAllTexts[i, _TEXT_A_P_UPGRADE_MAGNET] = _configTexts._sUpgradeMagnet_Pause[i];
             _sAllTexts[i, _TEXT_A_P_UPGRADE_MULTIPLICATOR] = _configTexts._sUpgradeMultiplicator_Pause[i];
@@ -272,7 +272,7 @@ public class TextConfig : MonoBehaviour
             _sAllTexts[i, _TEXT_A_P_COLLECT_MYSTERY_BOX] = _configTexts._sCollectMysteryBox_Pause[i];
             _sAllTexts[i, _TEXT_A_P_JUMP_20_OBSTACLES] = _configTexts._sJumpXobstacles_Pause[i];
             _sAllTexts[i, _TEXT_A_P_RUN_200_METERS] = _configTexts._sRunXmeters_Pause[i];
-            _sAllTexts[i, _TEXT_A_P_GLAIM_150_COINS_ONE_RUN] = _configTexts._sGaimXcoinsInOneRun_Pause[i];
+            _sAllTexts[i, _TEXT_A_P_GAIN_150_COINS_ONE_RUN] = _configTexts._sGaimXcoinsInOneRun_Pause[i];
             _sAllTexts[i, _TEXT_LAST_CHANCE] = _configTexts._sContiuneRun[i];
         }
     }
@@ -312,10 +312,10 @@ public class TextConfig : MonoBehaviour
         return _sResultStr;
     }
 
-    public float getTextHeight(int _iTmpIdx)
+    public float getTextHeight(int _iTxtIdx)
     {
         float _fResult = 0f;
-        string _sFullStr = getFullString(_iTmpIdx);
+        string _sFullStr = getFullString(_iTxtIdx);
         if(_sFullStr != "NaN")
         {
             string[] split = _sFullStr.Split('~');

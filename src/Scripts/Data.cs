@@ -28,7 +28,7 @@ public static class Data
 	// [{ coins and distance
 	public static void SaveCoins(int _iCoins)				{ PlayerPrefs.SetInt(_sCoins, _iCoins); }
 	public static int LoadCoins()							{ return PlayerPrefs.GetInt(_sCoins, 0); }
-	public static void SaveDistane(float _fDistance)		{ PlayerPrefs.SetFloat(_sDistance, _fDistance); }
+	public static void SaveDistance(float _fDistance)		{ PlayerPrefs.SetFloat(_sDistance, _fDistance); }
 	public static float LoadDistance()						{ return PlayerPrefs.GetFloat(_sDistance, 0f); }
 	// }]
 

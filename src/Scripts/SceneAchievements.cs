@@ -9,7 +9,7 @@ public class SceneAchievementsComponents {
     public GameObject _goGroupTables;
     public GameObject _goScrollArea;
     public GameObject _goFntEarnedCoins;
-    public GameObject _goAchievemetContainer;
+    public GameObject _goAchievementContainer;
     public GameObject[] _goAchievementWindows;
 
     //Components
@@ -22,10 +22,10 @@ public class SceneAchievements : Scene {
     public SceneAchievementsComponents _components;
 
     private AchievemetWindow[] _scrAchWindows;
-    private float _fMinumScrollLengh;
+    private float _fMinimumScrollLength;
     private tk2dUIScrollableArea _tk2dScrollArea;
 
-    private UniversalAVComponents   _scrUntTables;
+    private UniversalAVComponents   _scrUnvTables;
     public  ButtonFuncion           _scrBackButton;
  
     private EasyFontTextMesh _scrFntCoins;
@@ -60,18 +60,18 @@ public class SceneAchievements : Scene {
     private void initComponents()
     {
         _scrBackButton      = this._components._goBtnBack.GetComponent<ButtonFuncion>();
-        _scrUntTables       = this._components._goGroupTables.GetComponent<UniversalAVComponents>();
+        _scrUnvTables       = this._components._goGroupTables.GetComponent<UniversalAVComponents>();
         _scrFntCoins        = this._components._goFntEarnedCoins.GetComponent<EasyFontTextMesh>();
         _scrFntTitle        = this._components._goFntSceneTitle.GetComponent<EasyFontTextMesh>();
     }
 
     private void initScripts()
     {
-        _scrUntTables.Init();
+        _scrUnvTables.Init();
         _scrBackButton.Init();
         
         RegisterAnimationElement(_scrBackButton);
-        RegisterAnimationElement(_scrUntTables);
+        RegisterAnimationElement(_scrUnvTables);
     
         AutoSetShowElementsDelay();
         AutoSetHideElementsDelay(IsReverse());
@@ -85,7 +85,7 @@ public class SceneAchievements : Scene {
         for (int i = 0; i < _appController.GetConfigGame()._achievements.packs.Length; i++)
         {
             _components._goAchievementWindows[i] = (GameObject)Instantiate(_components._goPrefAchievementWindow, GetWindowPosition(i), transform.rotation);
-            _components._goAchievementWindows[i].transform.parent = _components._goAchievemetContainer.transform;
+            _components._goAchievementWindows[i].transform.parent = _components._goAchievementContainer.transform;
             _components._goAchievementWindows[i].name = (i + 1) + ".AchievemetPack";
             _scrAchWindows[i] = _components._goAchievementWindows[i].GetComponent<AchievemetWindow>();
             _scrAchWindows[i].Init(_appController, i);
@@ -102,7 +102,7 @@ public class SceneAchievements : Scene {
             _scrAchWindows[i].SetLock(_iAchievementLevel >= i);
         }
         _components._goScrollArea.GetComponent<tk2dUIScrollableArea>().ContentLength = 5.4f * _iAchievementLevel;
-        _components._goAchievemetContainer.transform.position = new Vector3(0, 4.4f * _iAchievementLevel, -6.1f);
+        _components._goAchievementContainer.transform.position = new Vector3(0, 4.4f * _iAchievementLevel, -6.1f);
     }
 
     public void ReloadContent()
@@ -123,7 +123,7 @@ public class SceneAchievements : Scene {
             _scrAchWindows[i].SetLock(_iAchievementLevel >= i);
         }
         _components._goScrollArea.GetComponent<tk2dUIScrollableArea>().ContentLength = 5.4f * _iAchievementLevel;
-        _components._goAchievemetContainer.transform.position = new Vector3(0, 4.4f * _iAchievementLevel, 0);
+        _components._goAchievementContainer.transform.position = new Vector3(0, 4.4f * _iAchievementLevel, 0);
     }
 
     private void setSceneTitle()
@@ -160,7 +160,7 @@ public class SceneAchievements : Scene {
     /// <summary>
 	/// This method return is some of windows has enable butons?
 	/// </summary>
-	public bool IsSomeAchievemetEnable()
+	public bool IsSomeAchievementEnable()
     {
         for (int i = 0; i < _appController.GetConfigGame()._achievements.packs.Length; i++)
         { 

@@ -22,7 +22,7 @@ public class SceneGameComponents {
             public Animation _getCoin;
 
             public GameObject _goLocalDecor;
-            public Decors _goSceneDecors;
+            public Decors _scrSceneDecors;
             public BoostretsViewController _scrBoosters;
             public ObstaclesContainer _scrObstacles;
             public SequenceContainer _scrSequenceContainer;

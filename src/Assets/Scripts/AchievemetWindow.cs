@@ -39,7 +39,7 @@ public class AchievemetWindow : MonoBehaviour
 		for (int i = 0; i < _components._scrAchievements.Length; i++) 
 		{
 			_components._scrAchievements [i].Init (_appController);
-			_components._scrAchievements [i].SetProperies (_eType [i], _iValue [i], _iReward [i]);
+			_components._scrAchievements [i].SetProperties (_eType [i], _iValue [i], _iReward [i]);
 			_bComplete &= (Data.IsAchievementUnlock ((int)_eType [i]) || Data.IsAchievementGone ((int)_eType [i]));
 		}
 		Reload ();

@@ -26,7 +26,7 @@ public class SceneGame : Scene
 	private float	_fDistancePerSecond;
 	private float	_fDistanceTime;
 	private float	_fStartTime;
-	private float	_iTmpTravelDistanceDelimiter= 1.0009f;
+	private float	_fTmpTravelDistanceDelimiter= 1.0009f;
 	
 	public 	float	_fDefaultDistancePerSecond;
 	
@@ -35,7 +35,7 @@ public class SceneGame : Scene
 	private int		_iTmpEarnedCoins;
 	private int		_iTmpEarnedCoinsDelimiter;
 	
-	private float 	_iTravelDistance;
+	private float 	_fTravelDistance;
 	private int		_iTmpTravelDistance;
 	
 	private int		_iLevelMagnet;
@@ -176,7 +176,7 @@ public class SceneGame : Scene
 	
 	public			void			StartGame()
 	{
-		_iTravelDistance		= 0f;
+		_fTravelDistance		= 0f;
 		_iEarnedCoins			= 0;
 		_fntEarnedCoins.Text	= "0";
 		_fntTraveledDistance.Text="0 M";
@@ -187,8 +187,8 @@ public class SceneGame : Scene
 		_fStartTime				= Time.time;
 		_components._scrSequenceContainer.StartThis();
 		_components._scrSequenceContainer.StartSequences( false, true );
-		_components._goSceneDecors.StartGenerate(false);
-		_components._goSceneDecors.StartThis();
+		_components._scrSceneDecors.StartGenerate(false);
+		_components._scrSceneDecors.StartThis();
 		
 		_bUpdateGame	= true;
 		_bUpdateDistance= true;
@@ -201,10 +201,10 @@ public class SceneGame : Scene
 
 	public			void			StopSequence()
 	{
-		_components._goSceneDecors.StopThis();
+		_components._scrSceneDecors.StopThis();
 		_bUpdateLocalDecors				= false;
 		_bUpdateDistance				= false;
-		_components._goSceneDecors.StopGenerate();
+		_components._scrSceneDecors.StopGenerate();
 		_components._scrSequenceContainer.StopSequences();
 		_components._scrFlySequenceContainer.StopSequences();
 	}
@@ -241,10 +241,10 @@ public class SceneGame : Scene
 		
 		_bUpdateLocalDecors				= false;
 		_bUpdateDistance				= false;
-		_components._goSceneDecors.StopGenerate();
+		_components._scrSceneDecors.StopGenerate();
 		_components._scrSequenceContainer.SetPause(true);
  
-		_components._goSceneDecors.gameObject.SetActive(false);
+		_components._scrSceneDecors.gameObject.SetActive(false);
 		_components._scrSequenceContainer.gameObject.SetActive(false);
 		_components._scrFlySequenceContainer.gameObject.SetActive(false);
 	}
@@ -264,28 +264,28 @@ public class SceneGame : Scene
 		yield return new WaitForSeconds( 0f );
 		if (!_bGamePaused) 
 		{
-			_components._goSceneDecors.gameObject.SetActive( true );
+			_components._scrSceneDecors.gameObject.SetActive( true );
 			_components._scrSequenceContainer.gameObject.SetActive( true );
 			_components._scrSequenceContainer.StartThis();
 			_components._scrSequenceContainer.StartSequences( false, true );
 			_components._scrFlySequenceContainer.gameObject.SetActive( true );
-			_components._goSceneDecors.StartGenerate(false);
+			_components._scrSceneDecors.StartGenerate(false);
 		} 
 		else 
 		{
-			_components._goSceneDecors.gameObject.SetActive( true );
+			_components._scrSceneDecors.gameObject.SetActive( true );
 			_components._scrSequenceContainer.gameObject.SetActive( true );
 			_components._scrFlySequenceContainer.gameObject.SetActive( true );
 			_components._scrSequenceContainer.SetPause( false );
 			_components._scrSequenceContainer.StartSequences( false, true );
-			_components._goSceneDecors.StartGenerate(false);
+			_components._scrSceneDecors.StartGenerate(false);
 		}
 
 	}
 	
 	public			void			Decors()
 	{
-		_components._goSceneDecors.StartThis();
+		_components._scrSceneDecors.StartThis();
 	}
 
 	public			void			Fall()
@@ -309,12 +309,12 @@ public class SceneGame : Scene
 			_scrGame.Reset();
 			
 			Data.SaveCoins			( Data.LoadCoins() + _iEarnedCoins	);
-			if( Data.LoadDistance() < _iTravelDistance )
+			if( Data.LoadDistance() < _fTravelDistance )
 			{
-				string	_sDistance	= string.Format("{0:F1}", _iTravelDistance);
+				string	_sDistance	= string.Format("{0:F1}", _fTravelDistance);
 				float	_fDistance;
 				float.TryParse		( _sDistance, out _fDistance );
-				Data.SaveDistane	( _fDistance );
+				Data.SaveDistance	( _fDistance );
 			}
 			
 			SetAchievement();
@@ -323,7 +323,7 @@ public class SceneGame : Scene
 	}
 
 
-	public 	void			 BuyContiune()
+	public 	void			 BuyContinue()
 	{
 		IncContinue();
 
@@ -339,12 +339,12 @@ public class SceneGame : Scene
 		_bUpdateLocalDecors		= false;
 		_bUpdateDistance		= true;
 		
-		_components._goSceneDecors.gameObject.SetActive			( true );
+		_components._scrSceneDecors.gameObject.SetActive			( true );
 		_components._scrSequenceContainer.gameObject.SetActive	( true );
 		_components._scrFlySequenceContainer.gameObject.SetActive( true );
 		_components._scrSequenceContainer.StartSequences	( false, false );
-		_components._goSceneDecors.StartGenerate			( false );
-		_components._goSceneDecors.StartThis				();
+		_components._scrSceneDecors.StartGenerate			( false );
+		_components._scrSceneDecors.StartThis				();
 
 		
 		GameContinue();
@@ -354,12 +354,12 @@ public class SceneGame : Scene
 	public 			void			Save()
 	{
 		Data.SaveCoins			( Data.LoadCoins() + _iEarnedCoins	);
-		if( Data.LoadDistance() < _iTravelDistance )
+		if( Data.LoadDistance() < _fTravelDistance )
 		{
-			string	_sDistance	= string.Format("{0:F1}", _iTravelDistance);
+			string	_sDistance	= string.Format("{0:F1}", _fTravelDistance);
 			float	_fDistance;
 			float.TryParse		( _sDistance, out _fDistance );
-			Data.SaveDistane	( _fDistance );
+			Data.SaveDistance	( _fDistance );
 		}
 		_scrGame.Reset();
 		
@@ -443,8 +443,8 @@ public class SceneGame : Scene
 
 	private 			void			SetAchievement()
 	{
-		_components._scrAchievementController.NonIncrementalAchievement( AchievementType.run_X_meters,					(int) _iTravelDistance );
-		_components._scrAchievementController.NonIncrementalAchievement( AchievementType.run_200_meters,				(int) _iTravelDistance	);
+		_components._scrAchievementController.NonIncrementalAchievement( AchievementType.run_X_meters,					(int) _fTravelDistance );
+		_components._scrAchievementController.NonIncrementalAchievement( AchievementType.run_200_meters,				(int) _fTravelDistance	);
 		_components._scrAchievementController.NonIncrementalAchievement( AchievementType.gain_X_coins_in_one_run,		 _iEarnedCoins			);
 		_components._scrAchievementController.NonIncrementalAchievement( AchievementType.gain_150_coins_in_one_run,	 _iEarnedCoins			);
 		
@@ -636,27 +636,27 @@ public class SceneGame : Scene
 			return;
 		}
 		
-		if ( _fDistancePerSecond %  _iTmpTravelDistanceDelimiter == 0 )
+		if ( _fDistancePerSecond %  _fTmpTravelDistanceDelimiter == 0 )
 		{
-			incDistance( _fDistancePerSecond / _iTmpTravelDistanceDelimiter );
-			_fDistancePerSecond		-= _fDistancePerSecond / _iTmpTravelDistanceDelimiter;
+			incDistance( _fDistancePerSecond / _fTmpTravelDistanceDelimiter );
+			_fDistancePerSecond		-= _fDistancePerSecond / _fTmpTravelDistanceDelimiter;
 		}
 		else
 		{
-			incDistance( _fDistancePerSecond % _iTmpTravelDistanceDelimiter );
-			_fDistancePerSecond		-= _fDistancePerSecond % _iTmpTravelDistanceDelimiter;
+			incDistance( _fDistancePerSecond % _fTmpTravelDistanceDelimiter );
+			_fDistancePerSecond		-= _fDistancePerSecond % _fTmpTravelDistanceDelimiter;
 		}
 	}
 	
 	private			void			incDistance( float distance )
 	{
-		_iTravelDistance	+= distance;
-		_fntTraveledDistance.Text	= string.Format("{0:F1}", _iTravelDistance) + " M";
+		_fTravelDistance	+= distance;
+		_fntTraveledDistance.Text	= string.Format("{0:F1}", _fTravelDistance) + " M";
 	}
 	
 	public			float			GetDistance		()
 	{
-		return	 _iTravelDistance;
+		return	 _fTravelDistance;
 	}
 	// }]
 	
@@ -713,7 +713,7 @@ public class SceneGame : Scene
 		_components._scrFlySequenceContainer.StartThis		();
 		_components._scrFlySequenceContainer.StartSequences	( false, false );
 		_components._scrSequenceContainer	.Pause			() ;
-		_components._goSceneDecors			.Pause			() ;
+		_components._scrSceneDecors			.Pause			() ;
 		
 		_scrBtnJump.Hide	();
 		_scrBtnSlide.Hide	();
@@ -738,7 +738,7 @@ public class SceneGame : Scene
 		_components._scrFlySequenceContainer.StopThis		() ;
 		_components._scrFlySequenceContainer.StopSequences	() ;
 		_components._scrSequenceContainer	.Continue		() ;
-		_components._goSceneDecors			.Continue		() ;
+		_components._scrSceneDecors			.Continue		() ;
 		
 		_scrGame							.StopFly		() ;
 
@@ -758,7 +758,7 @@ public class SceneGame : Scene
 		_components._scrFlySequenceContainer.StopThis		() ;
 		_components._scrFlySequenceContainer.StopSequences	() ;
 		_components._scrSequenceContainer	.Continue		() ;
-		_components._goSceneDecors			.Continue		() ;
+		_components._scrSceneDecors			.Continue		() ;
 		
 		_scrGame							.StopFly		() ;
 
@@ -798,7 +798,7 @@ public class SceneGame : Scene
 					_components._scrFlySequenceContainer.StartThis		();
 					_components._scrFlySequenceContainer.StartSequences	( false, false );
 					_components._scrSequenceContainer.Pause				();
-					_components._goSceneDecors.Pause					();
+					_components._scrSceneDecors.Pause					();
 					yield return new WaitForSeconds(0.2f);
 					_scrBtnJump.Hide	();
 					_scrBtnSlide.Hide	();
@@ -811,7 +811,7 @@ public class SceneGame : Scene
 					_components._scrSequenceContainer.SetPause			( false );
 					_components._scrFlySequenceContainer.StopThis		();
 					_components._scrAchievementController.Reload		();
-					_components._goSceneDecors.StartThis				();
+					_components._scrSceneDecors.StartThis				();
 					_scrBtnJump.Show	();
 					_scrBtnSlide.Show	();
 					_scrBtnHome.Show	();
@@ -876,13 +876,13 @@ public class SceneGame : Scene
 		base.FreeMemory();
 		_bUpdateLocalDecors				= false;
 		_bUpdateDistance				= false;
-		_components._goSceneDecors.StopGenerate();
-		_components._goSceneDecors.StopThis();
+		_components._scrSceneDecors.StopGenerate();
+		_components._scrSceneDecors.StopThis();
 		_components._scrSequenceContainer.StopSequences	();
 		_components._scrSequenceContainer.StopThis		();
 		_components._scrFlySequenceContainer.StopSequences	();
 		_components._scrFlySequenceContainer.StopThis		();
-		_components._goSceneDecors.gameObject.SetActive	( false );
+		_components._scrSceneDecors.gameObject.SetActive	( false );
 		_components._scrSequenceContainer.gameObject.SetActive( false );
 		_components._scrFlySequenceContainer.gameObject.SetActive( false );	
 	}

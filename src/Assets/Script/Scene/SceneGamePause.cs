@@ -14,8 +14,8 @@ public class SceneGamePauseComponents
 	public		EasyFontTextMesh		_scrFntEarnedCoins;
 	public		EasyFontTextMesh		_scrFntPause;
 	
-	public		EasyFontTextMesh[]		_scrFntAchievemet;
-	public		tk2dSlicedSprite[]	    _tk2dAchievemets;
+	public		EasyFontTextMesh[]		_scrFntAchievement;
+	public		tk2dSlicedSprite[]	    _tk2dAchievements;
 
 	public		Color					AColor;
 }
@@ -109,8 +109,8 @@ public class SceneGamePause : Scene
 				s						= vTmp[0] + _appController.GetConfigGame()._achievements.packs[_iAchievementLevel].value[iDx] + vTmp[1];
 			}
 
-			_components._scrFntAchievemet[iDx].Size	 = _appController.GetConfigTexts().getTextHeight((int)eType + 36);
-			_components._scrFntAchievemet[iDx].Text = 	s.ToLower();
+			_components._scrFntAchievement[iDx].Size	 = _appController.GetConfigTexts().getTextHeight((int)eType + 36);
+			_components._scrFntAchievement[iDx].Text = 	s.ToLower();
 										
 			SetSprite(iDx, Data.IsAchievementUnlock((int)eType) || Data.IsAchievementGone((int)eType));
 		}	
@@ -120,12 +120,12 @@ public class SceneGamePause : Scene
 	{
 		if ( Unlocked )
 		{
-			_components._tk2dAchievemets[iDx].SetSprite			("img_table_special"	);
-			_components._scrFntAchievemet[iDx].FontColorTop		= _components.AColor;
-			_components._scrFntAchievemet[iDx].FontColorBottom	= _components.AColor;
+			_components._tk2dAchievements[iDx].SetSprite			("img_table_special"	);
+			_components._scrFntAchievement[iDx].FontColorTop		= _components.AColor;
+			_components._scrFntAchievement[iDx].FontColorBottom	= _components.AColor;
 			return;
 		}
-		_components._tk2dAchievemets[iDx].SetSprite		("img_table_info");
+		_components._tk2dAchievements[iDx].SetSprite		("img_table_info");
 		return;
 	}
 	

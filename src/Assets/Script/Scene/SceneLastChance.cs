@@ -5,7 +5,7 @@ using System.Collections;
 public class LastChanceComponents
 {
 	public ButtonFuncion 	_scrBtnBack;
-	public ButtonFuncion 	_scrBntBuy;
+	public ButtonFuncion 	_scrBtnBuy;
 
 	public EasyFontTextMesh _fntTitle;
 	public EasyFontTextMesh _fntCost;
@@ -17,7 +17,7 @@ public class LastChanceComponents
 	public GameObject _goSprClockDark;
 
 	public tk2dSprite _tkSprClockLight;
-	public tk2dSprite _tkSpeClockDark;
+	public tk2dSprite _tkSprClockDark;
 
 	public Color green;
 	public Color orange;
@@ -54,7 +54,7 @@ public class SceneLastChance : Scene
 	private void initScripts()
 	{
 		_components._scrBtnBack.Init();
-		_components._scrBntBuy.Init();
+		_components._scrBtnBuy.Init();
 
 		_components._scrUnvWindow.Init();
 		RegisterAnimationElement(_components._scrUnvWindow);

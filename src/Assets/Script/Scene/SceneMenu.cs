@@ -53,7 +53,7 @@ public class SceneMenu : Scene
     private UniversalAVComponents _scrUnvLogo;
 
     private EasyFontTextMesh _scrFntCoins;
-    private EasyFontTextMesh _scrFntDisance;
+    private EasyFontTextMesh _scrFntDistance;
 
     public bool _bFirstStart = false;
     public bool _bUpdateMove = false;
@@ -97,7 +97,7 @@ public class SceneMenu : Scene
         _scrBtnShop = _components._goBtnShop.GetComponent<ButtonFuncion>();
         _scrBtnSounds = _components._goBtnSounds.GetComponent<ButtonFuncion>();
         _scrBtnAchievement = _components._goBtnAchievements.GetComponent<ButtonFuncion>();
-        _scrFntDisance = _components._goFntDistance.GetComponent<EasyFontTextMesh>();
+        _scrFntDistance = _components._goFntDistance.GetComponent<EasyFontTextMesh>();
         _scrFntCoins = _components._goFntCoins.GetComponent<EasyFontTextMesh>();
         _scrGrpButtons = _components._goGrpButtons.GetComponent<UniversalAVComponents>();
         _scrGrpTables = _components._goGrpTables.GetComponent<UniversalAVComponents>();
@@ -181,7 +181,7 @@ public class SceneMenu : Scene
     private void reloadTablesInfo()
 	{
 		_scrFntCoins.Text 	= string.Empty + Data.LoadCoins();
-        _scrFntDisance.Text = string.Empty + Data.LoadDistance() + " " + _sDistancePostfix;
+        _scrFntDistance.Text = string.Empty + Data.LoadDistance() + " " + _sDistancePostfix;
     }
 
     string _sDistancePostfix = "M";

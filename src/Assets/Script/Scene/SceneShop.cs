@@ -122,7 +122,7 @@ public class SceneShop : Scene
 			_scrFntTitle = _components._goFntTitle.GetComponent<EasyFontTextMesh>();
 			_scrFntCostJetpack = _components._goFntCostJetpack.GetComponent<EasyFontTextMesh>();
 			_scrFntCostMagnet = _components._goFntCostMagnet.GetComponent<EasyFontTextMesh>();
-			_scrFntCostMultipl = _components._goFntCostMulipl.GetComponent<EasyFontTextMesh>();
+			_scrFntCostMultipl = _components._goFntCostMultipl.GetComponent<EasyFontTextMesh>();
 			_scrUnvGroupTables = _components._goGrpTables.GetComponent<UniversalAVComponents>();
 
 			_scrBoosterMagnet = new UpgradeBooster[_components._goLvlsMagnet.Length];
@@ -153,12 +153,12 @@ public class SceneShop : Scene
 				
 				if(_iLevelMagnet > i)
 				{
-					_scrBoosterMagnet[i].SetActivte(true);
-					_scrBoosterMagnet[i].SetPosssibleToBuy(false);
+					_scrBoosterMagnet[i].SetActive(true);
+					_scrBoosterMagnet[i].SetPossibleToBuy(false);
 				}
 				else if(_iLevelMagnet < i+1 &&	i == _iLevelMagnet)
 				{
-					_scrBoosterMagnet[i].SetActivte(false);
+					_scrBoosterMagnet[i].SetActive(false);
 
 					if(i+1 < _appController.GetConfigGame()._iMagnetCost.Length)
 					{
@@ -169,23 +169,23 @@ public class SceneShop : Scene
 								_bPossibleToBuy = true;
 							}
 
-							_scrBoosterMagnet[i].SetPosssibleToBuy(true);
+							_scrBoosterMagnet[i].SetPossibleToBuy(true);
 						}
 						else
 						{
-							_scrBoosterMagnet[i].SetPosssibleToBuy(false);
+							_scrBoosterMagnet[i].SetPossibleToBuy(false);
 						}
 					}
 					else
 					{
-						_scrBoosterMagnet[i].SetPosssibleToBuy(false);
+						_scrBoosterMagnet[i].SetPossibleToBuy(false);
 					}
 
 				}
 				else
 				{
-					_scrBoosterMagnet[i].SetActivte(false);
-					_scrBoosterMagnet[i].SetPosssibleToBuy(false);
+					_scrBoosterMagnet[i].SetActive(false);
+					_scrBoosterMagnet[i].SetPossibleToBuy(false);
 				}
 				
 			}
@@ -197,12 +197,12 @@ public class SceneShop : Scene
 				
 				if(_iLevelMultipl > i)
 				{
-					_scrBoosterMultipl[i].SetActivte(true);
-					_scrBoosterMultipl[i].SetPosssibleToBuy(false);
+					_scrBoosterMultipl[i].SetActive(true);
+					_scrBoosterMultipl[i].SetPossibleToBuy(false);
 				}
 				else if(_iLevelMultipl < i+1 &&	i == _iLevelMultipl)
 				{
-					_scrBoosterMultipl[i].SetActivte(false);
+					_scrBoosterMultipl[i].SetActive(false);
 
 					if(i+1 < _appController.GetConfigGame()._iMultiplCost.Length)
 					{
@@ -213,22 +213,22 @@ public class SceneShop : Scene
 								_bPossibleToBuy = true;
 							}
 
-							_scrBoosterMultipl[i].SetPosssibleToBuy(true);
+							_scrBoosterMultipl[i].SetPossibleToBuy(true);
 						}
 						else
 						{
-							_scrBoosterMultipl[i].SetPosssibleToBuy(false);
+							_scrBoosterMultipl[i].SetPossibleToBuy(false);
 						}
 					}
 					else
 					{
-						_scrBoosterMultipl[i].SetPosssibleToBuy(false);
+						_scrBoosterMultipl[i].SetPossibleToBuy(false);
 					}
 				}
 				else
 				{
-					_scrBoosterMultipl[i].SetActivte(false);
-					_scrBoosterMultipl[i].SetPosssibleToBuy(false);
+					_scrBoosterMultipl[i].SetActive(false);
+					_scrBoosterMultipl[i].SetPossibleToBuy(false);
 				}
 			}
 			
@@ -239,12 +239,12 @@ public class SceneShop : Scene
 				
 				if(_iLevelJetpack > i)
 				{
-					_scrBoosterJetpack[i].SetActivte(true);
-					_scrBoosterJetpack[i].SetPosssibleToBuy(false);
+					_scrBoosterJetpack[i].SetActive(true);
+					_scrBoosterJetpack[i].SetPossibleToBuy(false);
 				}
 				else if(_iLevelJetpack < i+1 &&	i == _iLevelJetpack)
 				{
-					_scrBoosterJetpack[i].SetActivte(false);
+					_scrBoosterJetpack[i].SetActive(false);
 
 					if(i+1 < _appController.GetConfigGame()._iJetpackCost.Length)
 					{
@@ -255,17 +255,17 @@ public class SceneShop : Scene
 								_bPossibleToBuy = true;
 							}
 
-							_scrBoosterJetpack[i].SetPosssibleToBuy(true);
+							_scrBoosterJetpack[i].SetPossibleToBuy(true);
 
 						}
 						else
 						{
-							_scrBoosterJetpack[i].SetPosssibleToBuy(false);
+							_scrBoosterJetpack[i].SetPossibleToBuy(false);
 						}
 					}
 					else
 					{
-						_scrBoosterJetpack[i].SetPosssibleToBuy(false);
+						_scrBoosterJetpack[i].SetPossibleToBuy(false);
 					}
 			
 			
@@ -273,8 +273,8 @@ public class SceneShop : Scene
 				}
 				else
 				{
-					_scrBoosterJetpack[i].SetActivte(false);
-					_scrBoosterJetpack[i].SetPosssibleToBuy(false);
+					_scrBoosterJetpack[i].SetActive(false);
+					_scrBoosterJetpack[i].SetPossibleToBuy(false);
 				}
 				
 			}
@@ -331,9 +331,9 @@ public class SceneShop : Scene
 			_scrBtnPanda.Init(_appController.GetConfigGame()._iCharacterCost[1]);
 			_scrBtnSkeleton.Init(_appController.GetConfigGame()._iCharacterCost[2]);
 
-			_scrBtnBoy.SetMyDependeces(new ButtonCharacter[]{_scrBtnPanda, _scrBtnSkeleton});
-			_scrBtnPanda.SetMyDependeces(new ButtonCharacter[]{_scrBtnBoy, _scrBtnSkeleton});
-			_scrBtnSkeleton.SetMyDependeces(new ButtonCharacter[]{_scrBtnBoy, _scrBtnPanda});
+			_scrBtnBoy.SetMyDependencies(new ButtonCharacter[]{_scrBtnPanda, _scrBtnSkeleton});
+			_scrBtnPanda.SetMyDependencies(new ButtonCharacter[]{_scrBtnBoy, _scrBtnSkeleton});
+			_scrBtnSkeleton.SetMyDependencies(new ButtonCharacter[]{_scrBtnBoy, _scrBtnPanda});
 
 			RegisterAnimationElement(_scrBtnBack);
 			RegisterAnimationElement(_scrUnvGroupTables);
@@ -364,7 +364,7 @@ public class SceneShop : Scene
 	#endregion
 
 	#region Visibility
-		public void ShowOffesBoosters()
+		public void ShowOffersBoosters()
 		{
 			if(_eOfferType == eOffertType._eBoosters)
 			{
@@ -377,7 +377,7 @@ public class SceneShop : Scene
 
 		}
 
-		public void ShowOffesSkins()
+		public void ShowOffersSkins()
 		{
 			if(_eOfferType == eOffertType._eSkins)
 			{
@@ -563,11 +563,11 @@ public class SceneShop : Scene
 
 		public bool SelectBoy()
 		{
-			if(_components._scrCharaterController.IsUpdatingSkin())
+			if(_components._scrCharacterController.IsUpdatingSkin())
 			{
 				return false;
 			}
-			_components._scrCharaterController.SelectBoy();
+			_components._scrCharacterController.SelectBoy();
 			_components._spineBoy.state.SetAnimation( 0, eAnimationName.run.ToString(), true );
 			_components._spinePanda.state.SetAnimation( 0, eAnimationName.idle.ToString(), true );
 			_components._spineSkeleton.state.SetAnimation( 0, eAnimationName.idle.ToString(), true );
@@ -576,11 +576,11 @@ public class SceneShop : Scene
 
 		public bool SelectPanda()
 		{
-			if(_components._scrCharaterController.IsUpdatingSkin())
+			if(_components._scrCharacterController.IsUpdatingSkin())
 			{
 				return false;
 			}
-			_components._scrCharaterController.SelectPanda();
+			_components._scrCharacterController.SelectPanda();
 			_components._spineBoy.state.SetAnimation( 0, eAnimationName.idle.ToString(), true );
 			_components._spinePanda.state.SetAnimation( 0, eAnimationName.run.ToString(), true );
 			_components._spineSkeleton.state.SetAnimation( 0, eAnimationName.idle.ToString(), true );
@@ -589,11 +589,11 @@ public class SceneShop : Scene
 
 		public bool SelectSkeleton()
 		{
-			if(_components._scrCharaterController.IsUpdatingSkin())
+			if(_components._scrCharacterController.IsUpdatingSkin())
 			{
 				return false;
 			}
-			_components._scrCharaterController.SelectSkeleton();
+			_components._scrCharacterController.SelectSkeleton();
 			_components._spineBoy.state.SetAnimation( 0, eAnimationName.idle.ToString(), true );
 			_components._spinePanda.state.SetAnimation( 0, eAnimationName.idle.ToString(), true );
 			_components._spineSkeleton.state.SetAnimation( 0, eAnimationName.run.ToString(), true );
@@ -659,11 +659,11 @@ public class SceneShop : Scene
 		{
 			if(_bPossibleToBuy)
 			{
-				_components._goUpgrageNotification.SetActive(true);
+				_components._goUpgradeNotification.SetActive(true);
 			}
 			else
 			{
-				_components._goUpgrageNotification.SetActive(false);
+				_components._goUpgradeNotification.SetActive(false);
 			}
 		}
 

@@ -25,7 +25,7 @@ public class SceneShopComponents
     public GameObject   _goFntTitle;
     public GameObject   _goFntEarnedCoins;
     public GameObject   _goFntCostMagnet;
-    public GameObject   _goFntCostMulipl;
+    public GameObject   _goFntCostMultipl;
     public GameObject   _goFntCostJetpack;
 
     [Header("Upgrades Levels")]
@@ -53,12 +53,12 @@ public class SceneShopComponents
     public Color _cBookmarkSelected;
     public Color _cBookmarkFree;
 
-    public ChacracterController _scrCharaterController;
+    public ChacracterController _scrCharacterController;
     public SkeletonAnimation    _spineBoy;
     public SkeletonAnimation    _spinePanda;
     public SkeletonAnimation    _spineSkeleton;
 
-    public GameObject _goUpgrageNotification;
+    public GameObject _goUpgradeNotification;
     public GameObject _goSkinNotification;
 
     public AchievementGamecotroller _scrAchievementController;

@@ -12,7 +12,7 @@ public class MessageComponents
 	public GameObject goMasterOn;
 	public GameObject goMasterOff;
 	public GameObject goDashGlow;
-	public GameObject goMasteGlow;
+	public GameObject goMasterGlow;
 	
 	public GameObject[] goDashMessage;
 	

@@ -46,11 +46,11 @@ public class MessageController : MonoBehaviour
 			Data.SaveDate( _dtActual.ToString() );
 		}
 
-		int _iDeffence = (_dtActual.Date - _dtLast.Date).Days;
+		int _iDifference = (_dtActual.Date - _dtLast.Date).Days;
 
 		iActualMessage = Data.LoadMessage();
 		iActualLetter = Data.LoadLetter();
-		if ( _iDeffence == 0)
+		if ( _iDifference == 0)
 		{
 			if (iActualMessage > 1)
 			{
@@ -65,7 +65,7 @@ public class MessageController : MonoBehaviour
 				bEnable = true;
 			}
 		}
-		else if (_iDeffence == 1)
+		else if (_iDifference == 1)
 		{
 			iActualMessage = 0;
 			iActualLetter = 0;
@@ -147,7 +147,7 @@ public class MessageController : MonoBehaviour
 			}
 			else 
 			{
-				_components.goMasteGlow.SetActive(true);
+				_components.goMasterGlow.SetActive(true);
 			}
 			iActualLetter = 0;
 			Data.SaveLetter( iActualLetter );

@@ -8,7 +8,7 @@ public class UpgradeBoosterComponents
 	
 	public Color _cActive;
 	public Color _cInactive;
-	public Color _cBakward;
+	public Color _cBackward;
   public Color _cForward;
 
 	public UpgradeBoosterComponents ()
@@ -38,7 +38,7 @@ public class UpgradeBooster : MonoBehaviour
     _tk2dSprBar = GetComponent<tk2dSprite>();
 	}
 
-	public void SetActivte( bool _bActive)
+	public void SetActive( bool _bActive)
 	{
     _bIsActive = _bActive;
     if (_bIsActive)
@@ -51,7 +51,7 @@ public class UpgradeBooster : MonoBehaviour
     }
 	}
 
-	public void SetPosssibleToBuy( bool _bPossible)
+	public void SetPossibleToBuy( bool _bPossible)
 	{
 		_bPossibleToBuy = _bPossible;
 	}
@@ -87,8 +87,8 @@ public class UpgradeBooster : MonoBehaviour
     }
     else _fColorTime += 0.025f;
     if (_eState == eUpgradeAnimState._eBackward)
-      _tk2dSprBar.color = Color.Lerp(_components._cBakward, _components._cForward, _fColorTime); 
-    else _tk2dSprBar.color = Color.Lerp(_components._cForward, _components._cBakward, _fColorTime); 
+      _tk2dSprBar.color = Color.Lerp(_components._cBackward, _components._cForward, _fColorTime); 
+    else _tk2dSprBar.color = Color.Lerp(_components._cForward, _components._cBackward, _fColorTime); 
   }
 	
   public void Show()

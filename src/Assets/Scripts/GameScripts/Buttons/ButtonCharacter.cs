@@ -86,7 +86,7 @@ public class ButtonCharacter : Button
     setCharacterState();
   }
   
-  public void SetMyDependeces( ButtonCharacter[] _dependences )
+  public void SetMyDependencies( ButtonCharacter[] _dependences )
   {
     _scrBtnDependences = _dependences;
   }

@@ -41,7 +41,7 @@ public class ButtonFuncion : Button
 			return;
 		if (_eButtonType == eButtonType._eTypeNotification)
 		{
-			reloadNoticifation();
+			reloadNotification();
 		}
 		else if (_eButtonType == eButtonType._eTypeText)
 		{
@@ -49,12 +49,12 @@ public class ButtonFuncion : Button
 		}
     else if (_eButtonType == eButtonType._eTypeTextAndNotification)
 		{
-			reloadNoticifation();
+			reloadNotification();
 			reloadText();
 		}
 	}
 	
-  void reloadNoticifation()
+  void reloadNotification()
   {
   }
   

@@ -7,7 +7,7 @@ public class AchievementComponents
   public ButtonFuncion _scrBtnClaim;
   public EasyFontTextMesh _fntTitle;
   public EasyFontTextMesh _fntReward;
-  public EasyFontTextMesh _fntDesctiption;
+  public EasyFontTextMesh _fntDescription;
   public EasyFontTextMesh _fntTxtOnly;
 	
 	public GameObject _goUnlock;
@@ -35,9 +35,9 @@ public class Achievement : MonoBehaviour
 	{
 	}
 	
-	public void Init( AppController _Appcontroller )
+	public void Init( AppController _AppController )
 	{
-		_appController = _Appcontroller;
+		_appController = _AppController;
 		initComponent();
 	}
 
@@ -48,7 +48,7 @@ public class Achievement : MonoBehaviour
     _scrBtnClaim.gameObject.transform.GetComponent<tk2dUIItem>().sendMessageTarget = _appController.GetButtonController().gameObject;
 	}
 		
-	public void SetProperies( AchievementType _type, int _ivalue, int _ireward)
+	public void SetProperties( AchievementType _type, int _ivalue, int _ireward)
 	{
 		_eType = _type;
 		_iReward = _ireward;
@@ -58,8 +58,8 @@ public class Achievement : MonoBehaviour
 		{
 			_sTitle = _strs[0]+_ivalue+_strs[1];
 		}
-		_components._fntDesctiption.Size = _appController.GetConfigTexts().getTextHeight((int)_type);
-		_components._fntDesctiption.Text = _sTitle.ToLower();
+		_components._fntDescription.Size = _appController.GetConfigTexts().getTextHeight((int)_type);
+		_components._fntDescription.Text = _sTitle.ToLower();
     _components._fntReward.Text = _ireward.ToString();
 	}
 	

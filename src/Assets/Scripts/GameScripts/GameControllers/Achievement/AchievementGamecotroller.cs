@@ -184,9 +184,9 @@ public class AchievementGamecotroller : MonoBehaviour
   }
 
   // one icrease
-  public void IncAchievemet(AchievementType[] type)
+  public void IncAchievement(AchievementType[] type)
   {
-    AchievemetData _data = IsAchievemetEnable( type);
+    AchievemetData _data = IsAchievementEnable( type);
     if (_data == null) return;
     if (_data._bAchieve) return;
     if (_data._bIncremental)
@@ -207,9 +207,9 @@ public class AchievementGamecotroller : MonoBehaviour
     ReloadLocal();
   }
   
-  public void IncAchievemet(AchievementType[] type, int[] value)
+  public void IncAchievement(AchievementType[] type, int[] value)
   {
-    AchievemetData _data = IsAchievemetEnable( type);
+    AchievemetData _data = IsAchievementEnable( type);
     if (_data == null) return;
     if (_data._bAchieve) return;
     if (_data._bIncremental)
@@ -230,7 +230,7 @@ public class AchievementGamecotroller : MonoBehaviour
     ReloadLocal();
   }
 
-  AchievemetData IsAchievemetEnable( AchievementType[] type)
+  AchievemetData IsAchievementEnable( AchievementType[] type)
   {
     for (int i = 0; i < type.Length; i++)
     {
@@ -245,16 +245,16 @@ public class AchievementGamecotroller : MonoBehaviour
     return null;
   }
   
-  public void UseBooseter()
+  public void UseBooster()
   {
-    IncAchievemet( new AchievementType[]
+    IncAchievement( new AchievementType[]
           { AchievementType.use_X_magnets,
             AchievementType.use_X_magnets});
   }
   
   public void Shop()
   {
-		IncAchievemet( new AchievementType[]
+		IncAchievement( new AchievementType[]
 		     { AchievementType.upgrade_your_Double_coins,
 			   AchievementType.upgrade_your_Jetacks,
 			   AchievementType.upgrade_your_Double_coins});

@@ -109,7 +109,7 @@ public class ScenesController : MonoBehaviour
 		if(_scrOldScene != null){
 			_fDelay = _scrOldScene.GetHideTime();
 			_scrOldScene.HideAndDeactivate();
-			previousScene = (eScenes)_scrOldScene._eActualScene;
+			previousScene = _scrOldScene._eActualScene;
 		}
 		_scrSceneActual = _scrNewScene;
 		if(_scrOldScene != null){ 

@@ -51,7 +51,7 @@ public class QuickFix : MonoBehaviour {
 	}
 
 	public void setTK2DcameraHeight() {
-		float aspect = (float)Screen.width / (float)Screen.height;
+		float aspect = (float)Screen.width / Screen.height;
 		Debug.Log("Aspect: " + aspect);
 
 		if (aspect < 1.4) {

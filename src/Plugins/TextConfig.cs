@@ -321,7 +321,7 @@ public class TextConfig : MonoBehaviour
             string[] split = _sFullStr.Split('~');
             if(split.Length > 1)
             {
-                float.TryParse(split[1].ToString(), out _fResult);
+                float.TryParse(split[1], out _fResult);
             }
         }
         return _fResult;

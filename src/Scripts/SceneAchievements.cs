@@ -128,8 +128,8 @@ public class SceneAchievements : Scene {
 
     private void setSceneTitle()
     {
-        _scrFntTitle.Size = _appController.GetConfigTexts().getTextHeight(4);
-        _scrFntTitle.Text = _appController.GetConfigTexts().getString(4);
+        _scrFntTitle.Size = _appController.GetConfigTexts().getTextHeight(TextConfig._TEXT_ACHIEVEMENTS);
+        _scrFntTitle.Text = _appController.GetConfigTexts().getString(TextConfig._TEXT_ACHIEVEMENTS);
     }
 
     private Vector3 GetWindowPosition(int _iIdx)

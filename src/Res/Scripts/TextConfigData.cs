@@ -61,7 +61,7 @@ public class TextConfigData : ScriptableObject
     public string[] _sTryAgain;
     public string[] _sBestScore;
     public string[] _sPoints;
-    [Header("Achvievemets")]
+    [Header("Achievements")]
     public string[] _sRunXmeters;
     public string[] _sClaimXcoins;
     public string[] _sGaimXcoins;
@@ -99,7 +99,7 @@ public class TextConfigData : ScriptableObject
     public string[] _sRun200meters;
     public string[] _sGaim150coinsInOneRun;
 
-    [Header("Achvievemets")]
+    [Header("Achievements")]
     public string[] _sRunXmeters_Pause;
     public string[] _sClaimXcoins_Pause;
     public string[] _sGaimXcoins_Pause;

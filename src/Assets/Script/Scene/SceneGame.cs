@@ -695,12 +695,12 @@ public class SceneGame : Scene
 	
 	private void ResetDashDayInRowAchievement()
 	{
-		Data.SaveAchievementProgress( 58, 0);
+		Data.SaveAchievementProgress( (int)AchievementType.collect_the_word_DASH_X_days_in_a_row, 0);
 	}
 	
 	private void ResetMasterDayInRowAchievement()
 	{
-		Data.SaveAchievementProgress( 59, 0);
+		Data.SaveAchievementProgress( (int)AchievementType.collect_the_words_DASH_MASTER_X_days_in_a_row, 0);
 	}
 	
 	

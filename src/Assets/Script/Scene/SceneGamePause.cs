@@ -77,8 +77,8 @@ public class SceneGamePause : Scene
 	{
 		_components._scrFntDistance		.Text		= 	Data.LoadDistance().ToString() + " M";
 		_components._scrFntEarnedCoins	.Text		= 	Data.LoadCoins().ToString();													
-		_components._scrFntPause		.Size		= 	_appController.GetConfigTexts().getTextHeight( 5		);
-		_components._scrFntPause		.Text   	= 	_appController.GetConfigTexts().getString	 ( 5		);
+		_components._scrFntPause		.Size		= 	_appController.GetConfigTexts().getTextHeight( TextConfig._TEXT_PAUSE );
+		_components._scrFntPause		.Text   	= 	_appController.GetConfigTexts().getString	 ( TextConfig._TEXT_PAUSE );
 	}
 
 	// }]

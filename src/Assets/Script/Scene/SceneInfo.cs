@@ -66,10 +66,10 @@ public class SceneInfo : Scene
 
 	private	void	SetTexts()
 	{
-		_scrFntTitle.Size		= 	_appController.GetConfigTexts().getTextHeight	( 2		);
-		_scrFntTitle.Text		= 	_appController.GetConfigTexts().getString		( 2		);
-		_scrFntInst	.Size		= 	_appController.GetConfigTexts().getTextHeight	( 6		);
-		_scrFntInst	.Text		= 	_appController.GetConfigTexts().getString		( 6		);
+		_scrFntTitle.Size		= 	_appController.GetConfigTexts().getTextHeight	( TextConfig._TEXT_INSTRUCTIONS );
+		_scrFntTitle.Text		= 	_appController.GetConfigTexts().getString		( TextConfig._TEXT_INSTRUCTIONS );
+		_scrFntInst	.Size		= 	_appController.GetConfigTexts().getTextHeight	( TextConfig._TEXT_CONTROLS_TOUCH );
+		_scrFntInst	.Text		= 	_appController.GetConfigTexts().getString		( TextConfig._TEXT_CONTROLS_TOUCH );
 	}
 
 	public override void	ShowWithDelay	( float _fDelay )

@@ -179,9 +179,9 @@ public class MessageController : MonoBehaviour
 	{
 	
 	}
-	public string[] GetStringArray(string String)
+	public string[] GetStringArray(string sMessage)
 	{
-		return String.Split( new char[1]{'-'} );
+		return sMessage.Split( new char[1]{'-'} );
 	}
 	public string GetLetter()
 	{

@@ -21,8 +21,8 @@ public class SceneLevelsPackLineEff : MonoBehaviour
 
 	void Update ()
 	{
-		float B = Time.time * _fScrollSpeed;
-		_renderer.material.SetTextureOffset ( "_MainTex" , new Vector2 ( B , 0 ));
+		float fOffset = Time.time * _fScrollSpeed;
+		_renderer.material.SetTextureOffset ( "_MainTex" , new Vector2 ( fOffset , 0 ));
 	}
 
 	public void Init ()

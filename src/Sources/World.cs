@@ -59,11 +59,11 @@ public class World : MonoBehaviour {
         } else if (_scrGame._scrSceneGame.GetDistance() < _iTier3) {
             return _alObstaclesHard[UnityEngine.Random.Range(0, _alObstaclesHard.Count)] as Obstacle;
         } else if (_scrGame._scrSceneGame.GetDistance() < _iTier4) {
-            int _iDifference = UnityEngine.Random.Range(0, _iTier3);
+            int _iProbability = UnityEngine.Random.Range(0, _iTier3);
 
-            if (_iDifference < 20) {
+            if (_iProbability < 20) {
                 return _alObstaclesSimple[UnityEngine.Random.Range(0, _alObstaclesSimple.Count)] as Obstacle;
-            } else if (_iDifference < 50) {
+            } else if (_iProbability < 50) {
                 return _alObstaclesMiddle[UnityEngine.Random.Range(0, _alObstaclesMiddle.Count)] as Obstacle;
             } else {
                 return _alObstaclesHard[UnityEngine.Random.Range(0, _alObstaclesHard.Count)] as Obstacle;

@@ -40,7 +40,7 @@ public class EditorComponent : MonoBehaviour {
         _meshRenderer   = _components._goSprite.GetComponent<MeshRenderer>();
     }
 
-    public void Selecet(eType _etype, int _itype) {
+    public void Select(eType _etype, int _itype) {
         if (_bIamActive) {
             Hide(false);
         } else {

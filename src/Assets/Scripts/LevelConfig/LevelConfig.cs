@@ -403,7 +403,7 @@ public class LevelConfig : MonoBehaviour {
 		}
 		
 		// Создание статического фона задних блоков
-		buildStaticBlockBactch();
+		buildStaticBlockBatch();
 	}
 
 
@@ -434,7 +434,7 @@ public class LevelConfig : MonoBehaviour {
 		}
 		
 		// Создание статического фона задних блоков
-		buildStaticBlockBactch();
+		buildStaticBlockBatch();
 	}
 
 	
@@ -471,7 +471,7 @@ public class LevelConfig : MonoBehaviour {
 		}
 
 		// Создание статического фона объектов на поле
-		buildStaticJewelBactch();
+		buildStaticJewelBatch();
 	}
 
 	/// <summary>
@@ -496,7 +496,7 @@ public class LevelConfig : MonoBehaviour {
 		}
 
 		// Создание статического фона
-		buildStaticBactch();
+		buildStaticBatch();
 	}
 
 	/// <summary>
@@ -673,7 +673,7 @@ public class LevelConfig : MonoBehaviour {
 	/// <summary>
 	/// Создание так называемого статичного пакета игровых объектов
 	/// </summary>
-	private void buildStaticBactch() {
+	private void buildStaticBatch() {
 		// Настройка статического игрового поля без тени
 		_goGameWorldStatic.transform.position = (new Vector3(_confGame._iStartValue, _confGame._iStartValue, _confGame._iDefNegIntVal));
 		_goGameWorldStatic.transform.localScale = (Vector3.one);
@@ -690,7 +690,7 @@ public class LevelConfig : MonoBehaviour {
 	/// <summary>
 	/// Создание так называемого статичного пакета задних игровых блоков
 	/// </summary>
-	private void buildStaticBlockBactch() {
+	private void buildStaticBlockBatch() {
 		// Настройка статического блочного фона
 		_goGameWorldBlocksStatic.transform.position = (new Vector3(_confGame._iStartValue, _confGame._iStartValue, _confGame._iDefNegIntVal));
 		_goGameWorldBlocksStatic.transform.localScale = (Vector3.one);
@@ -701,7 +701,7 @@ public class LevelConfig : MonoBehaviour {
 	/// <summary>
 	/// Создание так называемого статичного пакета игровых объектов
 	/// </summary>
-	private void buildStaticJewelBactch() {
+	private void buildStaticJewelBatch() {
 		// Настройка статического блочного фона
 		_goGameWorldJewelStatic.transform.position = (new Vector3(_confGame._iStartValue, _confGame._iStartValue, _confGame._iDefNegIntVal));
 		_goGameWorldJewelStatic.transform.localScale = (Vector3.one);

@@ -29,13 +29,13 @@ public class CameraController : MonoBehaviour
 	public void SwitchCamera()
 	{
 		if(_eCamera == eCamera._eCameraLadscape)
-			SetPortait();
+			SetPortrait();
 
 		else if(_eCamera == eCamera._eCameraPortrait)
 			SetLandscape();
 	}
 
-	public void SetPortait()
+	public void SetPortrait()
 	{
 		
 	}

@@ -15,8 +15,8 @@ public class BgComponent{
 
 	public GameObject _goStartPos;
 	public GameObject _goEndPos;
-	public GameObject _goStartTunelRepeate;
-	public GameObject _goEndTunelRepeate;
+	public GameObject _goStartTunelRepeat;
+	public GameObject _goEndTunelRepeat;
 	public GameObject _goStartTunelPos;
 	public GameObject _goEndFinalTunelPos;
 	public GameObject _goTunelShadow;
@@ -57,8 +57,8 @@ public class Background : MonoBehaviour {
 	public bool _bEnableGenerateTunel;
 	private bool _bWait;
 
-	public int _iTunelRepeate;
-	public int _iTunelRepeateCounter;
+	public int _iTunelRepeat;
+	public int _iTunelRepeatCounter;
 
 	public int _iWaitMin = 5;
 	public int _iWaitMax = 45;
@@ -139,13 +139,13 @@ public class Background : MonoBehaviour {
 
 				_component._goTunel.gameObject.transform.position -= new Vector3 (fSpeedTunel, 0, 0);
 
-				if (_iTunelRepeateCounter <= _iTunelRepeate)
+				if (_iTunelRepeatCounter <= _iTunelRepeat)
 				{
-					if (_component._goTunel.gameObject.transform.position.x < _component._goEndTunelRepeate.transform.position.x) 
+					if (_component._goTunel.gameObject.transform.position.x < _component._goEndTunelRepeat.transform.position.x) 
 					{
-						_component._goTunel.gameObject.transform.position = _component._goStartTunelRepeate.transform.position;
-						_iTunelRepeateCounter ++;
-						if (_iTunelRepeateCounter >= _iTunelRepeate) 
+						_component._goTunel.gameObject.transform.position = _component._goStartTunelRepeat.transform.position;
+						_iTunelRepeatCounter ++;
+						if (_iTunelRepeatCounter >= _iTunelRepeat) 
 							HideMask ();
 					}
 				}
@@ -175,8 +175,8 @@ public class Background : MonoBehaviour {
 		int iRandomNumber = Random.Range (0, 100);
 		_bEnableGenerateTunel = iRandomNumber > _iTunelRangeMin && iRandomNumber < _iTunelRangeMax;
 		if (_bEnableGenerateTunel) {
-			_iTunelRepeate = Random.Range (3, 10);
-			_iTunelRepeateCounter = 0;
+			_iTunelRepeat = Random.Range (3, 10);
+			_iTunelRepeatCounter = 0;
 			_component._goTunel.transform.position = _component._goStartTunelPos.transform.position;
 			_component._goTunel.SetActive (_bEnableGenerateTunel);
 			_component._goTunelShadow.SetActive (_bEnableGenerateTunel);

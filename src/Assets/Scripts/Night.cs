@@ -5,7 +5,7 @@ using System;
 [Serializable]
 public class NightSettings
 {
-    public tk2dSprite _backround;//Backround night dday
+    public tk2dSprite _background;//Backround night dday
     public tk2dSprite _light;//Light
     public tk2dSprite _lightPointer;//The pointer
     public Color _bgActive;//Active per backround night or day

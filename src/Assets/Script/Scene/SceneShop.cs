@@ -327,9 +327,9 @@ public class SceneShop : Scene
 			_scrBtnSkins.Init();
 			_scrBtnUpgrades.Init();
 			_scrUnvGroupTables.Init();
-			_scrBtnBoy.Init(_appController.GetConfigGame()._iCharacterCost[0]);
-			_scrBtnPanda.Init(_appController.GetConfigGame()._iCharacterCost[1]);
-			_scrBtnSkeleton.Init(_appController.GetConfigGame()._iCharacterCost[2]);
+			_scrBtnBoy.Init(_appController.GetConfigGame()._iCharacterCost[(int)ECharacter.HERO_BOY_INDEX]);
+			_scrBtnPanda.Init(_appController.GetConfigGame()._iCharacterCost[(int)ECharacter.HERO_PANDA_INDEX]);
+			_scrBtnSkeleton.Init(_appController.GetConfigGame()._iCharacterCost[(int)ECharacter.HERO_SKELETON_INDEX]);
 
 			_scrBtnBoy.SetMyDependencies(new ButtonCharacter[]{_scrBtnPanda, _scrBtnSkeleton});
 			_scrBtnPanda.SetMyDependencies(new ButtonCharacter[]{_scrBtnBoy, _scrBtnSkeleton});
@@ -604,19 +604,19 @@ public class SceneShop : Scene
 		{
 			switch(Data.LoadCharacterSelected())
 			{
-				case 0:
+				case (int)ECharacter.HERO_BOY_INDEX:
 				_components._spineBoy.state.SetAnimation( 0, eAnimationName.run.ToString(), true );
 				_components._spinePanda.state.SetAnimation( 0, eAnimationName.idle.ToString(), true );
 				_components._spineSkeleton.state.SetAnimation( 0, eAnimationName.idle.ToString(), true );
 				break;
 				
-				case 1:
+				case (int)ECharacter.HERO_PANDA_INDEX:
 				_components._spineBoy.state.SetAnimation( 0, eAnimationName.idle.ToString(), true );
 				_components._spinePanda.state.SetAnimation( 0, eAnimationName.run.ToString(), true );
 				_components._spineSkeleton.state.SetAnimation( 0, eAnimationName.idle.ToString(), true );
 				break;
 				
-				case 2:
+				case (int)ECharacter.HERO_SKELETON_INDEX:
 				_components._spineBoy.state.SetAnimation( 0, eAnimationName.idle.ToString(), true );
 				_components._spinePanda.state.SetAnimation( 0, eAnimationName.idle.ToString(), true );
 				_components._spineSkeleton.state.SetAnimation( 0, eAnimationName.run.ToString(), true );
@@ -669,8 +669,8 @@ public class SceneShop : Scene
 
 		private void SetSkinNotification()
 		{
-			if(_iCoins - _iCoinsTmp >= _appController.GetConfigGame()._iCharacterCost[1] &&	Data.LoadCharacterState(1) == 0 || 
-			   _iCoins - _iCoinsTmp >= _appController.GetConfigGame()._iCharacterCost[2] &&	Data.LoadCharacterState(2) == 0)
+			if(_iCoins - _iCoinsTmp >= _appController.GetConfigGame()._iCharacterCost[(int)ECharacter.HERO_PANDA_INDEX] &&	Data.LoadCharacterState((int)ECharacter.HERO_PANDA_INDEX) == (int)eCharacterState._eLock || 
+			   _iCoins - _iCoinsTmp >= _appController.GetConfigGame()._iCharacterCost[(int)ECharacter.HERO_SKELETON_INDEX] &&	Data.LoadCharacterState((int)ECharacter.HERO_SKELETON_INDEX) == (int)eCharacterState._eLock)
 			{
 				_components._goSkinNotification.SetActive(true);
 			}

@@ -64,7 +64,7 @@ public class ButtonCharacter : Button
       _components._fntTitle.gameObject.SetActive(true);
       _components._fntCost.gameObject.SetActive(false);
     }
-    else if ( (int)_eCharacterType == 0)
+    else if ( _eCharacterType == eCharacterType.boy)
     {
       //unlock by default for the first character
       _components._sprBtnBg.SetSprite("img_table_info_transparent");
@@ -144,7 +144,7 @@ public class ButtonCharacter : Button
     }
     else
     {
-      if ((int) _eCharacterState == (int) eCharacterState._eLock)
+      if (_eCharacterState == eCharacterState._eLock)
         _bWasLocked = true;
       _eCharacterState = eCharacterState._eSelected;
       Data.SaveCharacterState( (int)_eCharacterType, (int) eCharacterState._eSelected);
